@@ -10,6 +10,7 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
     using Syncfusion.Windows.Forms;
     using Microsoft.Practices.CompositeUI.SmartParts;
     using Microsoft.Practices.CompositeUI;
+    using CaptionButton = Syncfusion.Windows.Forms.Tools.CaptionButton;
 
     public class DockingSmartPartInfo : SmartPartInfo
     {

@@ -11,6 +11,7 @@ using Syncfusion.CAB.WinForms;
 using Microsoft.Practices.CompositeUI.WinForms;
 using System.Drawing;
 using Syncfusion.Windows.Forms;
+using CaptionButton = Syncfusion.Windows.Forms.Tools.CaptionButton;
 
 namespace Syncfusion.CAB.WinForms.WorkSpaces
 {

@@ -713,11 +713,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// </summary>
         /// <value>The pages per control dictionary.</value>
         [Browsable(false)]
-        public ReadOnlyDictionary<Control, TabPageAdv> Pages
+        public Microsoft.Practices.CompositeUI.Utility.ReadOnlyDictionary<Control, TabPageAdv> Pages
         {
             // A new read-only wrapper is returned on each get, so callers see later changes but
             // cannot edit the mapping.
-            get { return new ReadOnlyDictionary<Control, TabPageAdv>(this.pages); }
+            get { return new Microsoft.Practices.CompositeUI.Utility.ReadOnlyDictionary<Control, TabPageAdv>(this.pages); }
         }
         #endregion
 
