@@ -1,6 +1,8 @@
 namespace Syncfusion.CAB.WinForms.WorkSpaces
 {
+    using System;
     using System.ComponentModel;
+    using System.Reflection;
 
     using Microsoft.Practices.CompositeUI.SmartParts;
 
@@ -20,7 +22,10 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(source))
             {
-                if (!property.IsReadOnly && property.ShouldSerializeValue(source))
+                // A ShouldSerialize method wins over a DefaultValue attribute, as on .NET; Mono's
+                // ShouldSerializeValue asks the attribute first.
+                MethodInfo shouldSerialize = source.GetType().GetMethod("ShouldSerialize" + property.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (!property.IsReadOnly && (shouldSerialize != null ? (bool)shouldSerialize.Invoke(source, null) : property.ShouldSerializeValue(source)))
                 {
                     property.SetValue(target, property.GetValue(source));
                 }
