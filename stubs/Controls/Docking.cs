@@ -251,20 +251,26 @@ namespace Syncfusion.Windows.Forms.Tools
         public bool GetDockVisibility(Control control)
         {
             DockState state;
-            return states.TryGetValue(control, out state) && state.Host != null && state.Visible;
+            return states.TryGetValue(control, out state) && (state.Host != null || state.MdiChild != null) && state.Visible;
         }
 
+        /// <summary>Shows or hides the control's window; an MDI child's form is shown or hidden.</summary>
         public void SetDockVisibility(Control control, bool visible)
         {
             DockState state = State(control);
-            if (visible && state.Host == null)
+            if (visible && state.Host == null && state.MdiChild == null)
                 DockToSide(state, DockingStyle.Left, control.Width);
             state.Visible = visible;
             if (state.Host != null)
                 state.Host.UpdateLayout();
+            if (state.MdiChild != null)
+                state.MdiChild.Visible = visible;
         }
 
-        /// <summary>Docks the control at a side of the host form, or into the parent window's tab group.</summary>
+        /// <summary>
+        /// Docks the control at a side of the host form, or into the parent window's tab group. The
+        /// size, like SetControlSize's, is the control's own; its window adds caption and border.
+        /// </summary>
         public bool DockControl(Control control, Control parent, DockingStyle style, int size)
         {
             DockState state = State(control);
@@ -300,13 +306,16 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public Size GetControlSize(Control control)
         {
-            DockState state = State(control);
-            return state.Host == null ? control.Size : state.Host.Size;
+            State(control);
+            return control.Size;
         }
 
         public void SetDockLabel(Control control, string label)
         {
-            State(control).Label = label;
+            DockState state = State(control);
+            state.Label = label;
+            if (state.MdiChild != null)
+                state.MdiChild.Text = label;
             RefreshHosts();
         }
 
@@ -346,6 +355,14 @@ namespace Syncfusion.Windows.Forms.Tools
         public bool ActivateControl(Control control)
         {
             DockState state = State(control);
+            if (state.MdiChild != null)
+            {
+                state.Visible = true;
+                state.MdiChild.Show();
+                state.MdiChild.Activate();
+                RaiseActivated(control);
+                return true;
+            }
             if (state.Host == null)
                 return false;
             state.Visible = true;
@@ -363,12 +380,16 @@ namespace Syncfusion.Windows.Forms.Tools
                 state.Host.Floating = floatOnly;
         }
 
-        /// <summary>Shows the control in an MDI child form of the host form, when the host is an MDI container.</summary>
+        /// <summary>
+        /// Shows the control in an MDI child form of the host form, when the host is an MDI
+        /// container. The child form stands for the window until the control is docked again or
+        /// its docking is disabled.
+        /// </summary>
         public void SetAsMDIChild(Control control, bool mdiChild)
         {
             Form container = HostControl as Form;
             DockState state = State(control);
-            if (!mdiChild || container == null || !container.IsMdiContainer)
+            if (!mdiChild || container == null || !container.IsMdiContainer || state.MdiChild != null)
                 return;
             Undock(state);
             Form child = new Form();
@@ -376,7 +397,8 @@ namespace Syncfusion.Windows.Forms.Tools
             child.MdiParent = container;
             control.Dock = DockStyle.Fill;
             child.Controls.Add(control);
-            child.Show();
+            state.MdiChild = child;
+            child.Visible = state.Visible;
         }
 
         internal void RaiseActivated(Control control)
@@ -470,6 +492,13 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             if (state.Host != null)
                 state.Host.RemoveWindow(state);
+            if (state.MdiChild != null)
+            {
+                Form child = state.MdiChild;
+                state.MdiChild = null;
+                child.Controls.Remove(state.Control);
+                child.Dispose();
+            }
         }
     }
 
@@ -487,6 +516,9 @@ namespace Syncfusion.Windows.Forms.Tools
         internal Control Control { get; private set; }
 
         internal DockHost Host { get; set; }
+
+        /// <summary>The MDI child form showing the control instead of a docked window, or null.</summary>
+        internal Form MdiChild { get; set; }
 
         internal DockingStyle Style { get; set; }
 
@@ -548,6 +580,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
         internal Splitter Splitter { get; private set; }
 
+        /// <summary>The size of the windows across the docked edge, without caption, tabs and border.</summary>
         internal int DockedSize
         {
             get { return dockedSize; }
@@ -671,10 +704,11 @@ namespace Syncfusion.Windows.Forms.Tools
             content.Visible = expanded;
             foreach (DockState w in windows)
                 w.Control.Visible = w == selected;
-            int size = expanded ? dockedSize : AutoHideSize;
+            bool horizontal = Dock == DockStyle.Left || Dock == DockStyle.Right;
+            int size = expanded ? dockedSize + Frame(horizontal) : AutoHideSize;
             if (!Floating)
             {
-                if (Dock == DockStyle.Left || Dock == DockStyle.Right)
+                if (horizontal)
                     Width = size;
                 else
                     Height = size;
@@ -688,7 +722,25 @@ namespace Syncfusion.Windows.Forms.Tools
             base.OnSizeChanged(e);
             // A splitter drag resizes the window; that size is kept as the docked size.
             if (expanded && !Floating && windows.Count > 0)
-                dockedSize = Dock == DockStyle.Left || Dock == DockStyle.Right ? Width : Height;
+            {
+                bool horizontal = Dock == DockStyle.Left || Dock == DockStyle.Right;
+                dockedSize = (horizontal ? Width : Height) - Frame(horizontal);
+            }
+        }
+
+        /// <summary>
+        /// What the window adds across its docked edge: the border, and the caption and tab strip
+        /// when they lie across that direction.
+        /// </summary>
+        private int Frame(bool horizontal)
+        {
+            int frame = horizontal ? Width - ClientSize.Width : Height - ClientSize.Height;
+            if (expanded && (caption.Dock == DockStyle.Left) == horizontal)
+                frame += CaptionSize;
+            bool sideTabs = tabs.Dock == DockStyle.Left || tabs.Dock == DockStyle.Right;
+            if (VisibleWindows().Count > 1 && sideTabs == horizontal)
+                frame += horizontal ? tabs.Width : tabs.Height;
+            return frame;
         }
 
         private Rectangle ButtonBounds(int slot)
