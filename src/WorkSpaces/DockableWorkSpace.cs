@@ -580,7 +580,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <summary>
         /// Order matters: unwire so that disabling docking raises nothing back here, choose a
         /// neighbour while the part is still in windows, and only then remove and dispose. By the
-        /// time Dispose runs, the part is out of windows, so ControlDisposed does nothing.
+        /// time Dispose runs, the part is out of windows, so ControlDisposed does nothing. The
+        /// handlers are wired again once the close is done.
         /// </summary>
         protected override void OnClose(Control smartPart)
         {
@@ -590,6 +591,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             InnerSmartParts.Remove(smartPart);
             windows.Remove(smartPart.Name);
             smartPart.Dispose();
+            WireUpWindow();
         }
 
         private void CloseDockedWindow(Control window)
@@ -644,12 +646,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // To get the index of the window                    
             int index = GetIndexFromKey(window.Name);
                         
-            // Check if greater than 0 and less than the windows.Count
-            if (index > 0 && index < windows.Count)
-            {
-                index = index - 1;
-            }
-            else
+            // Keep the window's own position, from which ActivateSiblingControl steps to its neighbour
+            if (index < 0 || index >= windows.Count)
                 index = -1;
 
             this._SelectedIndex = index;
