@@ -22,8 +22,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(source))
             {
-                // A ShouldSerialize method wins over a DefaultValue attribute, as on .NET; Mono's
-                // ShouldSerializeValue asks the attribute first.
+                // An info's ShouldSerialize method, where it has one, decides over its DefaultValue
+                // attribute (DockingSmartPartInfo.Office2007Theme relies on that).
                 MethodInfo shouldSerialize = source.GetType().GetMethod("ShouldSerialize" + property.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                 if (!property.IsReadOnly && (shouldSerialize != null ? (bool)shouldSerialize.Invoke(source, null) : property.ShouldSerializeValue(source)))
                 {
