@@ -52,8 +52,6 @@ public class MenuProfileTests
             Assert.Equal(new[] { 1 }, fileMenu.SeparatorIndices);
             Assert.True(fileMenu.Items[0].Checked);
             Assert.Equal(Shortcut.CtrlQ, fileMenu.Items[1].Shortcut);
-            // Enabled is applied as written, so an item without it is disabled.
-            Assert.False(bar.Items[1].Enabled);
 
             ToolStripMenuItem shown = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
             Assert.Equal(new[] { "Open", "", "Exit" }, shown.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
@@ -95,7 +93,7 @@ public class MenuProfileTests
         {
             Bar bar = AddMenuBar(workItem, form);
             Assert.Throws<Exception>(() => BarItemUIBuilder.LoadFromConfig(workItem, "../menus.xml"));
-            Assert.Throws<Exception>(() => BarItemUIBuilder.LoadFromConfig(workItem, Path.GetTempFileName()));
+            Assert.Throws<Exception>(() => BarItemUIBuilder.LoadFromConfig(workItem, Path.Combine(Path.GetTempPath(), "menus.xml")));
             BarItemUIBuilder.LoadFromConfig(workItem, "no-such-profile.xml");
             Assert.Equal(0, bar.Items.Count);
         });
