@@ -11,19 +11,27 @@ namespace Syncfusion.Windows.Forms.Tools
     /// <summary>
     /// A split container whose sizes never throw: a splitter distance or minimum size that does
     /// not fit the current size is kept and applied as far as the size allows, and again on
-    /// every resize.
+    /// every resize. The user's splitter moves become the kept distance.
     /// </summary>
     public class SplitContainerAdv : SplitContainer
     {
         private int splitterDistance = 150;
         private int panel1MinSize = 25;
         private int panel2MinSize = 25;
+        private bool applying;
+
+        public SplitContainerAdv()
+        {
+            SplitterMoved += KeepMovedDistance;
+            ApplySizes();
+        }
 
         public Style Style { get; set; }
 
+        /// <summary>The wanted distance, applied as far as the current size allows.</summary>
         public new int SplitterDistance
         {
-            get { return base.SplitterDistance; }
+            get { return splitterDistance; }
             set { splitterDistance = value; ApplySizes(); }
         }
 
@@ -57,6 +65,12 @@ namespace Syncfusion.Windows.Forms.Tools
             ApplySizes();
         }
 
+        private void KeepMovedDistance(object sender, SplitterEventArgs e)
+        {
+            if (!applying)
+                splitterDistance = base.SplitterDistance;
+        }
+
         private void ApplySizes()
         {
             int length = Orientation == Orientation.Vertical ? Width : Height;
@@ -65,11 +79,13 @@ namespace Syncfusion.Windows.Forms.Tools
                 return;
             int min1 = Math.Min(panel1MinSize, room);
             int min2 = Math.Min(panel2MinSize, room - min1);
+            applying = true;
             base.Panel1MinSize = 0;
             base.Panel2MinSize = 0;
             base.SplitterDistance = Math.Max(min1, Math.Min(splitterDistance, room - min2));
             base.Panel1MinSize = min1;
             base.Panel2MinSize = min2;
+            applying = false;
         }
     }
 
