@@ -64,9 +64,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // way settings given by earlier views carry over to later ones unless a newer info
             // overrides them.
             CabSmartInfoDefault = (SplitContainerAdvSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<SplitContainerAdvSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
-            // Only the persisted-state overload sets the flag. In that case the incoming info is
-            // applied exactly as given. Otherwise the merged defaults are applied.
-            if (!m_bNeedApplySmartInfo)
+            // Only the persisted-state overload sets the flag. In that case the merged defaults are
+            // applied. Otherwise the incoming info is applied exactly as given.
+            if (m_bNeedApplySmartInfo)
                 CabSmartInfo = CabSmartInfoDefault;
             else
                 CabSmartInfo = smartPartInfo;
@@ -447,8 +447,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             if (usePersistState)
             {
-                // Set only around the inner Show, so that AddControlToPanel applies this info as
-                // is rather than the merged defaults.
+                // Set only around the inner Show, so that AddControlToPanel applies the merged
+                // defaults rather than this info as is.
                 m_bNeedApplySmartInfo = true;
                 Show(smartPart, smartPartInfo);
                 m_bNeedApplySmartInfo = false;
