@@ -240,7 +240,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// </summary>
         protected virtual void OnShow(Control smartPart, DockingClientPanelSmartPartInfo smartPartInfo)
         {
-            if (!this.Controls.Contains(smartPart))
+            if (!this.parts.ContainsValue(smartPart))
             {
                 this.parts.Add(smartPart.Name, smartPart);
                 smartPart.Dock = DockStyle.Fill;
