@@ -108,7 +108,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         void IComposableWorkspace<Control, PopupSmartPartInfo>.OnClose(Control smartPart)
         {
-            if (smartPart != null && Controls.Contains(smartPart))
+            if (smartPart != null && this.parts.ContainsValue(smartPart))
             {
                 this.parts.Remove(smartPart.Name);
                 Controls.Remove(smartPart);
