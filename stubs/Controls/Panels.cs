@@ -115,11 +115,15 @@ namespace Syncfusion.Windows.Forms.Tools
     /// <summary>
     /// A panel shown as a splash over its parent: ShowSplash places and shows it and raises
     /// SplashDisplayed; it hides again after TimerInterval milliseconds or on HideSplash. A modal
-    /// show returns once the splash is hidden.
+    /// show returns once the splash is hidden. A splash shown at a given location keeps that place
+    /// until its DesktopAlignment changes.
     /// </summary>
     public class SplashPanel : Panel
     {
         private readonly Timer closeTimer = new Timer();
+        private SplashAlignment desktopAlignment;
+        private bool atLocation;
+        private bool displayed;
 
         public SplashPanel()
         {
@@ -147,12 +151,24 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public bool SuspendAutoCloseWhenMouseOver { get; set; }
 
-        public SplashAlignment DesktopAlignment { get; set; }
+        public SplashAlignment DesktopAlignment
+        {
+            get { return desktopAlignment; }
+            set
+            {
+                if (value != desktopAlignment)
+                    atLocation = false;
+                desktopAlignment = value;
+            }
+        }
 
-        /// <summary>Shows the splash placed by DesktopAlignment within its parent.</summary>
+        /// <summary>
+        /// Shows the splash placed by DesktopAlignment within its parent, or at the location last
+        /// given to ShowSplash(Point, Form, bool) while the alignment has not changed since.
+        /// </summary>
         public void ShowSplash()
         {
-            if (Parent != null)
+            if (Parent != null && !atLocation)
             {
                 Rectangle area = Parent.ClientRectangle;
                 switch (DesktopAlignment)
@@ -171,10 +187,11 @@ namespace Syncfusion.Windows.Forms.Tools
         public void ShowSplash(Point location, Form owner, bool modal)
         {
             Location = location;
+            atLocation = true;
             Display();
             if (!modal)
                 return;
-            while (Visible && !IsDisposed)
+            while (displayed && !IsDisposed)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
@@ -184,11 +201,13 @@ namespace Syncfusion.Windows.Forms.Tools
         public void HideSplash()
         {
             closeTimer.Stop();
+            displayed = false;
             Visible = false;
         }
 
         private void Display()
         {
+            displayed = true;
             Visible = true;
             BringToFront();
             closeTimer.Stop();
