@@ -11,19 +11,27 @@ namespace Syncfusion.Windows.Forms.Tools
     /// <summary>
     /// A split container whose sizes never throw: a splitter distance or minimum size that does
     /// not fit the current size is kept and applied as far as the size allows, and again on
-    /// every resize.
+    /// every resize. The user's splitter moves become the kept distance.
     /// </summary>
     public class SplitContainerAdv : SplitContainer
     {
         private int splitterDistance = 150;
         private int panel1MinSize = 25;
         private int panel2MinSize = 25;
+        private bool applying;
+
+        public SplitContainerAdv()
+        {
+            SplitterMoved += KeepMovedDistance;
+            ApplySizes();
+        }
 
         public Style Style { get; set; }
 
+        /// <summary>The wanted distance, applied as far as the current size allows.</summary>
         public new int SplitterDistance
         {
-            get { return base.SplitterDistance; }
+            get { return splitterDistance; }
             set { splitterDistance = value; ApplySizes(); }
         }
 
@@ -57,6 +65,12 @@ namespace Syncfusion.Windows.Forms.Tools
             ApplySizes();
         }
 
+        private void KeepMovedDistance(object sender, SplitterEventArgs e)
+        {
+            if (!applying)
+                splitterDistance = base.SplitterDistance;
+        }
+
         private void ApplySizes()
         {
             int length = Orientation == Orientation.Vertical ? Width : Height;
@@ -65,11 +79,13 @@ namespace Syncfusion.Windows.Forms.Tools
                 return;
             int min1 = Math.Min(panel1MinSize, room);
             int min2 = Math.Min(panel2MinSize, room - min1);
+            applying = true;
             base.Panel1MinSize = 0;
             base.Panel2MinSize = 0;
             base.SplitterDistance = Math.Max(min1, Math.Min(splitterDistance, room - min2));
             base.Panel1MinSize = min1;
             base.Panel2MinSize = min2;
+            applying = false;
         }
     }
 
@@ -99,11 +115,15 @@ namespace Syncfusion.Windows.Forms.Tools
     /// <summary>
     /// A panel shown as a splash over its parent: ShowSplash places and shows it and raises
     /// SplashDisplayed; it hides again after TimerInterval milliseconds or on HideSplash. A modal
-    /// show returns once the splash is hidden.
+    /// show returns once the splash is hidden. A splash shown at a given location keeps that place
+    /// until its DesktopAlignment changes.
     /// </summary>
     public class SplashPanel : Panel
     {
         private readonly Timer closeTimer = new Timer();
+        private SplashAlignment desktopAlignment;
+        private bool atLocation;
+        private bool displayed;
 
         public SplashPanel()
         {
@@ -131,12 +151,24 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public bool SuspendAutoCloseWhenMouseOver { get; set; }
 
-        public SplashAlignment DesktopAlignment { get; set; }
+        public SplashAlignment DesktopAlignment
+        {
+            get { return desktopAlignment; }
+            set
+            {
+                if (value != desktopAlignment)
+                    atLocation = false;
+                desktopAlignment = value;
+            }
+        }
 
-        /// <summary>Shows the splash placed by DesktopAlignment within its parent.</summary>
+        /// <summary>
+        /// Shows the splash placed by DesktopAlignment within its parent, or at the location last
+        /// given to ShowSplash(Point, Form, bool) while the alignment has not changed since.
+        /// </summary>
         public void ShowSplash()
         {
-            if (Parent != null)
+            if (Parent != null && !atLocation)
             {
                 Rectangle area = Parent.ClientRectangle;
                 switch (DesktopAlignment)
@@ -155,10 +187,11 @@ namespace Syncfusion.Windows.Forms.Tools
         public void ShowSplash(Point location, Form owner, bool modal)
         {
             Location = location;
+            atLocation = true;
             Display();
             if (!modal)
                 return;
-            while (Visible && !IsDisposed)
+            while (displayed && !IsDisposed)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
@@ -168,11 +201,13 @@ namespace Syncfusion.Windows.Forms.Tools
         public void HideSplash()
         {
             closeTimer.Stop();
+            displayed = false;
             Visible = false;
         }
 
         private void Display()
         {
+            displayed = true;
             Visible = true;
             BringToFront();
             closeTimer.Stop();
