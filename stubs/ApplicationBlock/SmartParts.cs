@@ -207,7 +207,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
         /// <summary>Shows the smart part with its registered info, else with a new default info.</summary>
         public void Show(object smartPart)
         {
-            Show(smartPart, SmartPartInfoLookup.Find<TSmartPartInfo>(WorkItem, smartPart) ?? new TSmartPartInfo());
+            Show(smartPart, SmartPartSupport.Find<TSmartPartInfo>(WorkItem, smartPart) ?? new TSmartPartInfo());
         }
 
         public void Show(object smartPart, ISmartPartInfo smartPartInfo)
@@ -216,7 +216,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
                 throw new ArgumentNullException("smartPart");
             if (smartPartInfo == null)
                 throw new ArgumentNullException("smartPartInfo");
-            TSmartPart part = Typed(smartPart);
+            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
             TSmartPartInfo info = Convert(smartPartInfo);
             if (smartParts.Contains(smartPart))
             {
@@ -247,19 +247,10 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         private TSmartPart Listed(object smartPart)
         {
-            TSmartPart part = Typed(smartPart);
+            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
             if (!smartParts.Contains(smartPart))
                 throw new ArgumentException("The smart part is not in this workspace.", "smartPart");
             return part;
-        }
-
-        private static TSmartPart Typed(object smartPart)
-        {
-            if (smartPart == null)
-                throw new ArgumentNullException("smartPart");
-            if (!(smartPart is TSmartPart))
-                throw new ArgumentException("The smart part is not a " + typeof(TSmartPart).Name + ".", "smartPart");
-            return (TSmartPart)smartPart;
         }
     }
 
@@ -328,7 +319,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         public void Show(object smartPart)
         {
-            Show(smartPart, SmartPartInfoLookup.Find<TSmartPartInfo>(WorkItem, smartPart) ?? new TSmartPartInfo());
+            Show(smartPart, SmartPartSupport.Find<TSmartPartInfo>(WorkItem, smartPart) ?? new TSmartPartInfo());
         }
 
         public void Show(object smartPart, ISmartPartInfo smartPartInfo)
@@ -337,7 +328,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
                 throw new ArgumentNullException("smartPart");
             if (smartPartInfo == null)
                 throw new ArgumentNullException("smartPartInfo");
-            TSmartPart part = Typed(smartPart);
+            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
             TSmartPartInfo info = Convert(smartPartInfo);
             if (innerSmartParts.Contains(part))
             {
@@ -403,28 +394,22 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         private TSmartPart Listed(object smartPart)
         {
-            TSmartPart part = Typed(smartPart);
+            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
             if (!innerSmartParts.Contains(part))
                 throw new ArgumentException("The smart part is not in this workspace.", "smartPart");
             return part;
         }
-
-        private static TSmartPart Typed(object smartPart)
-        {
-            if (smartPart == null)
-                throw new ArgumentNullException("smartPart");
-            if (!(smartPart is TSmartPart))
-                throw new ArgumentException("The smart part is not a " + typeof(TSmartPart).Name + ".", "smartPart");
-            return (TSmartPart)smartPart;
-        }
     }
 
     /// <summary>
-    /// Finds the info of a smart part: the WorkItem's of the workspace's type, then the part's own
-    /// (ISmartPartInfoProvider), then the plain SmartPartInfo of each, converted.
+    /// What the composer and the Workspace base share.
     /// </summary>
-    internal static class SmartPartInfoLookup
+    internal static class SmartPartSupport
     {
+        /// <summary>
+        /// Finds the info of a smart part: the WorkItem's of the workspace's type, then the part's
+        /// own (ISmartPartInfoProvider), then the plain SmartPartInfo of each.
+        /// </summary>
         internal static ISmartPartInfo Find<TSmartPartInfo>(WorkItem workItem, object smartPart)
             where TSmartPartInfo : ISmartPartInfo, new()
         {
@@ -439,6 +424,15 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
             if (info == null && provider != null)
                 info = provider.GetSmartPartInfo(typeof(SmartPartInfo));
             return info;
+        }
+
+        internal static TSmartPart Typed<TSmartPart>(object smartPart)
+        {
+            if (smartPart == null)
+                throw new ArgumentNullException("smartPart");
+            if (!(smartPart is TSmartPart))
+                throw new ArgumentException("The smart part is not a " + typeof(TSmartPart).Name + ".", "smartPart");
+            return (TSmartPart)smartPart;
         }
     }
 }
