@@ -89,8 +89,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             this.CabSmartInfoDefault.SizeMode = SizeMode;
 
             // Every user tab switch goes through this handler; the workspace methods that move the
-            // selection themselves detach it first so listeners are not told about their own
-            // changes.
+            // selection themselves detach it first, or clear callComposerActivateOnIndexChange, so
+            // listeners are not told about their own changes.
             this.SelectedIndexChanged += new EventHandler(TabControlAdvWorkspace_SelectedIndexChanged);
         }
 
@@ -169,9 +169,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // rely on the smart part still being in pages.
             if ((this.TabPages != null) && this.TabPages.Contains(this.TabPages[this.GetTabPageIndex(smartPart)]))
             {
-                // Removing the selected page moves the selection; the handler is detached so that
-                // move is not reported as an activation.
+                // Closing the selected page first selects and activates a neighbour; the handler is
+                // detached so that move is not reported as an activation.
                 this.SelectedIndexChanged -= new EventHandler(this.TabControlAdvWorkspace_SelectedIndexChanged);
+                if (this.SelectedTab == this.pages[smartPart])
+                    this.ActivateSiblingTab();
                 this.TabPages.Remove(this.TabPages[this.GetTabPageIndex(smartPart)]);
                 this.SelectedIndexChanged += new EventHandler(this.TabControlAdvWorkspace_SelectedIndexChanged);
             }
@@ -249,7 +251,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             if ( this.SelectedIndex <= this.TabPages.Count - 1 )
             {
                 //Switch to the next selectableTab
-                for (int i = 0; i < this.TabPages.IndexOf(this.SelectedTab); i++)
+                for (int i = 0, selected = this.TabPages.IndexOf(this.SelectedTab); i < selected; i++)
                 {
                     if( this.TabPages[i].TabVisible)
                     {
@@ -264,7 +266,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 if( !bTabFound )
                 {
                     // With nothing visible to the left, the rightmost visible tab is taken
-                    // instead.
+                    // instead; this scan covers every tab, so the hidden tabs are counted anew.
+                    invisibleTabCount = 0;
                     for (int i = this.TabPages.Count - 1; i >= 0; i--)
                     {
                         if( this.TabPages[i].TabVisible)
@@ -354,7 +357,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="e"><see cref="EventArgs"/>.</param>
         private void TabControlAdvWorkspace_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.OnSmartPartActivated(new WorkspaceEventArgs(this.GetControlFromSelectedPage()));
+            if (this.callComposerActivateOnIndexChange)
+                this.OnSmartPartActivated(new WorkspaceEventArgs(this.GetControlFromSelectedPage()));
         }
 
         /// <summary>
