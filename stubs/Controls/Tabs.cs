@@ -422,12 +422,13 @@ namespace Syncfusion.Windows.Forms.Tools
 
     /// <summary>
     /// Shows the MDI children of the form it is attached to as tabs: a tab strip docked at the top
-    /// of the container holds one tab per child; selecting a tab activates its child, and the
-    /// active child's tab is selected.
+    /// of the container holds one tab per child, from the child's first showing until it closes;
+    /// selecting a tab activates its child, and the active child's tab is selected.
     /// </summary>
     public class TabbedMDIManager : Component
     {
         private readonly Dictionary<Form, TabPageAdv> tabs = new Dictionary<Form, TabPageAdv>();
+        private readonly List<Form> children = new List<Form>();
         private readonly TabControlAdv strip = new TabControlAdv();
         private TabHost host;
         private Form container;
@@ -468,9 +469,16 @@ namespace Syncfusion.Windows.Forms.Tools
             set { strip.Visible = value; }
         }
 
+        /// <summary>The MDI children that have a tab, in tab order; a child not yet shown has none.</summary>
         public Form[] MdiChildren
         {
-            get { return container == null ? new Form[0] : container.MdiChildren; }
+            get
+            {
+                List<Form> tabbed = new List<Form>();
+                foreach (TabPageAdv tab in strip.TabPages)
+                    tabbed.Add(ChildOf(tab));
+                return tabbed.ToArray();
+            }
         }
 
         public void AttachToMdiContainer(Form form)
@@ -479,11 +487,11 @@ namespace Syncfusion.Windows.Forms.Tools
             form.Controls.Add(strip);
             form.MdiChildActivate += Container_MdiChildActivate;
             form.ControlAdded += Container_ControlAdded;
-            foreach (Form child in form.MdiChildren)
-                AddTab(child);
+            foreach (Control control in form.Controls)
+                HookClient(control as MdiClient);
         }
 
-        /// <summary>The tab host of an MDI child of the attached form, else null.</summary>
+        /// <summary>The tab host of an MDI child that has a tab, else null.</summary>
         public TabHost GetTabHostFromForm(Form form)
         {
             return form != null && tabs.ContainsKey(form) ? host : null;
@@ -491,16 +499,53 @@ namespace Syncfusion.Windows.Forms.Tools
 
         private void Container_ControlAdded(object sender, ControlEventArgs e)
         {
-            // MDI children are added to the MDI client, not to the form; this catches a child made
-            // visible before its first activation.
-            foreach (Form child in container.MdiChildren)
+            // The MDI client comes with IsMdiContainer; it may be set after attaching.
+            HookClient(e.Control as MdiClient);
+        }
+
+        private void HookClient(MdiClient client)
+        {
+            if (client == null)
+                return;
+            client.ControlAdded += Client_ControlAdded;
+            foreach (Control child in client.Controls)
+                Client_ControlAdded(client, new ControlEventArgs(child));
+        }
+
+        private void Client_ControlAdded(object sender, ControlEventArgs e)
+        {
+            // A form becomes an MDI child when its MdiParent is set; its tab comes when it is shown.
+            Form child = e.Control as Form;
+            if (child == null || children.Contains(child))
+                return;
+            children.Add(child);
+            child.VisibleChanged += Child_VisibleChanged;
+            child.TextChanged += Child_TextChanged;
+            child.FormClosed += Child_FormClosed;
+            if (child.Visible)
                 AddTab(child);
+        }
+
+        private void Child_VisibleChanged(object sender, EventArgs e)
+        {
+            Form child = (Form)sender;
+            TabPageAdv tab;
+            if (tabs.TryGetValue(child, out tab))
+                tab.TabVisible = child.Visible;
+            else if (child.Visible)
+                AddTab(child);
+        }
+
+        private void Child_TextChanged(object sender, EventArgs e)
+        {
+            Form child = (Form)sender;
+            TabPageAdv tab;
+            if (tabs.TryGetValue(child, out tab))
+                tab.Text = child.Text;
         }
 
         private void Container_MdiChildActivate(object sender, EventArgs e)
         {
-            foreach (Form child in container.MdiChildren)
-                AddTab(child);
             Form active = container.ActiveMdiChild;
             if (active != null && tabs.ContainsKey(active))
             {
@@ -512,14 +557,9 @@ namespace Syncfusion.Windows.Forms.Tools
 
         private void AddTab(Form child)
         {
-            if (tabs.ContainsKey(child))
-                return;
             TabPageAdv tab = new TabPageAdv();
             tab.Text = child.Text;
             tabs.Add(child, tab);
-            child.TextChanged += (s, e) => tab.Text = child.Text;
-            child.VisibleChanged += (s, e) => tab.TabVisible = child.Visible;
-            child.FormClosed += Child_FormClosed;
             syncing = true;
             strip.TabPages.Add(tab);
             syncing = false;
@@ -529,6 +569,10 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             Form child = (Form)sender;
             TabPageAdv tab;
+            children.Remove(child);
+            child.VisibleChanged -= Child_VisibleChanged;
+            child.TextChanged -= Child_TextChanged;
+            child.FormClosed -= Child_FormClosed;
             if (tabs.TryGetValue(child, out tab))
             {
                 tabs.Remove(child);
