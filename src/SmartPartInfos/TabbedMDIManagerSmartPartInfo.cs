@@ -73,7 +73,7 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
         private bool m_CloseButtonVisible = false;
         private bool m_Visible = true;
         private bool m_DropDownButtonVisible =  true;
-        private bool m_AllowTabGroupCustomizing = false;
+        private bool m_AllowTabGroupCustomizing = true;
         private TabAlignment m_TabAlignment = TabAlignment.Top;
         private StringAlignment m_TextAlignment = StringAlignment.Center;
 
