@@ -558,6 +558,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 				Activate(smartPart);
 			}
 			this.GroupBarItemSelected -= new EventHandler(GroupBarWorkspace_GroupBarItemSelected);
+			this.GroupBarItemSelected += new EventHandler(GroupBarWorkspace_GroupBarItemSelected);
 			// Disposal of a shown view closes it through ControlDisposed.
 			smartPart.Disposed +=	new EventHandler(ControlDisposed);
 			
