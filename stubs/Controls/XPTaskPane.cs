@@ -99,7 +99,6 @@ namespace Syncfusion.Windows.Forms.Tools
             container.ControlAdded += (s, e) => ShowSelected();
             container.ControlRemoved += Container_ControlRemoved;
             Controls.Add(container);
-            Padding = new Padding(0, HeaderHeight, 0, 0);
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
             Size = new Size(200, 300);
         }
@@ -130,6 +129,12 @@ namespace Syncfusion.Windows.Forms.Tools
                 }
                 return pages.ToArray();
             }
+        }
+
+        /// <summary>The area under the header, where the page container is docked.</summary>
+        public override Rectangle DisplayRectangle
+        {
+            get { return new Rectangle(0, HeaderHeight, ClientSize.Width, Math.Max(0, ClientSize.Height - HeaderHeight)); }
         }
 
         public XPTaskPage SelectedPage
