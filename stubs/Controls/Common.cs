@@ -51,31 +51,29 @@ namespace Syncfusion.Drawing
     /// </summary>
     public class BrushInfo
     {
+        private readonly GradientStyle style;
+        private readonly Color backColor;
+        private readonly Color foreColor;
+
         public BrushInfo(GradientStyle style, Color backColor, Color foreColor)
         {
-            Style = style;
-            BackColor = backColor;
-            ForeColor = foreColor;
+            this.style = style;
+            this.backColor = backColor;
+            this.foreColor = foreColor;
         }
-
-        public GradientStyle Style { get; private set; }
-
-        public Color BackColor { get; private set; }
-
-        public Color ForeColor { get; private set; }
 
         internal void Fill(Graphics g, Rectangle bounds)
         {
             if (bounds.Width <= 0 || bounds.Height <= 0)
                 return;
-            if (Style == GradientStyle.None)
+            if (style == GradientStyle.None)
             {
-                using (Brush solid = new SolidBrush(BackColor))
+                using (Brush solid = new SolidBrush(backColor))
                     g.FillRectangle(solid, bounds);
                 return;
             }
-            float angle = Style == GradientStyle.Horizontal ? 0f : Style == GradientStyle.Vertical ? 90f : 45f;
-            using (Brush brush = new LinearGradientBrush(bounds, BackColor, ForeColor, angle))
+            float angle = style == GradientStyle.Horizontal ? 0f : style == GradientStyle.Vertical ? 90f : 45f;
+            using (Brush brush = new LinearGradientBrush(bounds, backColor, foreColor, angle))
                 g.FillRectangle(brush, bounds);
         }
     }

@@ -20,12 +20,12 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     /// <summary>An image for a bar item; a Bitmap converts to it.</summary>
     public class ImageExt
     {
-        public ImageExt(Image image)
+        private ImageExt(Image image)
         {
             Image = image;
         }
 
-        public Image Image { get; private set; }
+        internal Image Image { get; private set; }
 
         public static implicit operator ImageExt(Image image)
         {
@@ -228,13 +228,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
             if (manager == null)
                 throw new ArgumentNullException("manager");
             Manager = manager;
-            BarName = barName;
+            Name = barName;
             items = new BarItems(manager);
         }
 
         public BarManager Manager { get; private set; }
 
-        public string BarName { get; private set; }
+        internal string Name { get; private set; }
 
         public BarItems Items
         {
@@ -331,6 +331,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                 if (!strips.TryGetValue(bar, out strip))
                 {
                     strip = new MenuStrip();
+                    strip.Name = bar.Name;
                     strip.Dock = DockStyle.Top;
                     strips.Add(bar, strip);
                     form.Controls.Add(strip);
