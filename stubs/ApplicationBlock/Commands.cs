@@ -208,7 +208,8 @@ namespace Microsoft.Practices.CompositeUI.Commands
             }
             if (events.Contains(eventName))
                 return;
-            GetEvent(invoker, eventName).AddEventHandler(invoker, CreateHandler(GetEvent(invoker, eventName)));
+            EventInfo info = GetEvent(invoker, eventName);
+            info.AddEventHandler(invoker, CreateHandler(info));
             events.Add(eventName);
         }
 

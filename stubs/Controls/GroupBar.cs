@@ -163,11 +163,7 @@ namespace Syncfusion.Windows.Forms.Tools
             {
                 if (value < -1 || value >= items.Count)
                     throw new ArgumentOutOfRangeException("value");
-                if (value == selectedItem)
-                    return;
-                selectedItem = value;
-                LayoutItems();
-                OnGroupBarItemSelected(EventArgs.Empty);
+                Select(value);
             }
         }
 
@@ -224,6 +220,16 @@ namespace Syncfusion.Windows.Forms.Tools
             LayoutItems();
         }
 
+        private void Select(int index, bool itemRemoved = false)
+        {
+            // A removed selected item changes the selection even when the index stays the same.
+            if (index == selectedItem && !itemRemoved)
+                return;
+            selectedItem = index;
+            LayoutItems();
+            OnGroupBarItemSelected(EventArgs.Empty);
+        }
+
         protected virtual void OnGroupBarItemSelected(EventArgs e)
         {
             if (GroupBarItemSelected != null)
@@ -252,10 +258,7 @@ namespace Syncfusion.Windows.Forms.Tools
                 LayoutItems();
             }
             else if (index == selectedItem)
-            {
-                selectedItem = -2;
-                SelectedItem = Math.Min(index, items.Count - 1);
-            }
+                Select(Math.Min(index, items.Count - 1), true);
             else
                 LayoutItems();
         }
