@@ -36,7 +36,7 @@ public class MenuProfileTests
         string file = WriteProfile(
             "<BarItemElement BarItemType=\"ParentBarItem\" Label=\"File\" Site=\"Main\" Register=\"true\" RegistrationSite=\"FileMenu\" Enabled=\"true\"><SeperatorIndices><int>1</int></SeperatorIndices></BarItemElement>",
             "<BarItemElement BarItemType=\"BarItem\" Label=\"Open\" Site=\"FileMenu\" CommandName=\"Open\" Checked=\"true\" Enabled=\"true\" />",
-            "<BarItemElement BarItemType=\"baritem\" Label=\"Exit\" Site=\"FileMenu\" CommandName=\"Exit\" ShortCutKey=\"CtrlQ\" Enabled=\"true\" />",
+            "<BarItemElement BarItemType=\"baritem\" Label=\"Exit\" Site=\"FileMenu\" CommandName=\"Exit\" ShortCutKey=\"CtrlQ\" />",
             "<BarItemElement BarItemType=\"BarItem\" Label=\"Help\" Site=\"Main\" />");
         TestProgram.Run((workItem, form) =>
         {
@@ -52,6 +52,7 @@ public class MenuProfileTests
             Assert.Equal(new[] { 1 }, fileMenu.SeparatorIndices);
             Assert.True(fileMenu.Items[0].Checked);
             Assert.Equal(Shortcut.CtrlQ, fileMenu.Items[1].Shortcut);
+            Assert.True(fileMenu.Items[1].Enabled);
 
             ToolStripMenuItem shown = (ToolStripMenuItem)form.MainMenuStrip.Items[0];
             Assert.Equal(new[] { "Open", "", "Exit" }, shown.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));

@@ -52,7 +52,7 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
         public int[] Indices;
 
         [XmlAttribute]
-        public bool Enabled;
+        public bool Enabled = true;
 
         [XmlAttribute]
         public string PaintStyle;
