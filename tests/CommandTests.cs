@@ -109,7 +109,7 @@ public class CommandTests
     }
 
     [Fact]
-    public void CommandHelperBindsCopiesTheStateOnceUnbindsAndSetsStatus()
+    public void CommandHelperBindsInvokersThatFollowTheStatusUnbindsAndSetsStatus()
     {
         TestProgram.Run((workItem, form) =>
         {
@@ -127,8 +127,9 @@ public class CommandTests
             Assert.False(stripButton.Enabled);
             CommandHelper.SetStatus(workItem, "Save", CommandStatus.Enabled);
             Assert.Equal(CommandStatus.Enabled, workItem.Commands["Save"].Status);
+            Assert.True(button.Enabled);
+            Assert.True(stripButton.Enabled);
 
-            button.Enabled = stripButton.Enabled = true;
             button.PerformClick();
             stripButton.PerformClick();
             Assert.Equal(2, runs);

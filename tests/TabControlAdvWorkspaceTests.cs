@@ -136,6 +136,12 @@ public class TabControlAdvWorkspaceTests
             Assert.Equal(new object[] { parts[0] }, ws.SmartParts);
             Assert.Equal(new[] { "A" }, TabTexts());
             Assert.Same(parts[0], ws.ActiveSmartPart);
+
+            // The neighbour right of the closed tab is the one displayed.
+            UserControl e = ShowParts("E")[0];
+            ws.Close(parts[0]);
+            Assert.Same(ws.Pages[e], ws.SelectedTab);
+            Assert.True(e.Visible);
         }
     }
 

@@ -136,13 +136,15 @@ public class UIExtensionSiteTests
             workItem.UIExtensionSites["TaskBar"].Add(box);
             workItem.UIExtensionSites.RegisterSite("Box", box);
             XPTaskBarItem item = new XPTaskBarItem("Do it");
-            Panel panel = new Panel { Height = 70 };
+            Panel panel = new Panel { Height = 40 }, last = new Panel { Height = 60 };
             workItem.UIExtensionSites["Box"].Add(item);
             workItem.UIExtensionSites["Box"].Add(panel);
+            workItem.UIExtensionSites["Box"].Add(last);
             Assert.Same(taskBar, box.Parent);
             Assert.Same(item, box.Items[0]);
             Assert.Same(box, panel.Parent);
-            Assert.Equal(70, box.PreferredChildPanelHeight);
+            Assert.Equal(60, box.PreferredChildPanelHeight);
+            Assert.Equal(60, last.Height);
 
             workItem.UIExtensionSites["Box"].Remove(item);
             workItem.UIExtensionSites["Box"].Remove(panel);

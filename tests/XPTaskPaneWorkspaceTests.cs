@@ -107,7 +107,7 @@ public class XPTaskPaneWorkspaceTests
     }
 
     [Fact]
-    public void HideSelectsThePreviousPageElseTheNextAndActivateShowsItAgain()
+    public void HideSelectsThePreviousShownPageElseTheNextAndActivateShowsItAgain()
     {
         XPTaskPaneWorkspace ws = new XPTaskPaneWorkspace { Dock = DockStyle.Fill };
         using (Form form = Ui.ShowForm(ws))
@@ -117,20 +117,22 @@ public class XPTaskPaneWorkspaceTests
             ws.Show(b, new XPTaskPaneSmartPartInfo("B"));
             ws.Show(c, new XPTaskPaneSmartPartInfo("C"));
 
+            ws.Hide(b);
             ws.Hide(c);
+            Assert.False(ws.Pages[b].Visible);
             Assert.False(ws.Pages[c].Visible);
-            Assert.Same(ws.Pages[b], ws.SelectedPage);
-            Assert.Same(b, ws.ActiveSmartPart);
-
-            ws.Activate(a);
-            ws.Hide(a);
-            Assert.Same(ws.Pages[b], ws.SelectedPage);
-            Assert.True(b.Visible);
-            Assert.Equal(3, ws.TaskPages.Length);
+            Assert.Same(ws.Pages[a], ws.SelectedPage);
+            Assert.Same(a, ws.ActiveSmartPart);
 
             ws.Activate(c);
+            ws.Hide(a);
             Assert.Same(ws.Pages[c], ws.SelectedPage);
             Assert.True(c.Visible);
+            Assert.Equal(3, ws.TaskPages.Length);
+
+            ws.Activate(b);
+            Assert.Same(ws.Pages[b], ws.SelectedPage);
+            Assert.True(b.Visible);
         }
     }
 

@@ -120,8 +120,8 @@ namespace Microsoft.Practices.CompositeUI.Commands
 
         public CommandAdapterMap()
         {
-            Register(typeof(Control), typeof(EventCommandAdapter<Control>));
-            Register(typeof(ToolStripItem), typeof(EventCommandAdapter<ToolStripItem>));
+            Register(typeof(Control), typeof(ControlCommandAdapter));
+            Register(typeof(ToolStripItem), typeof(ToolStripItemCommandAdapter));
         }
 
         public void Register(Type invokerType, Type adapterType)
@@ -246,6 +246,28 @@ namespace Microsoft.Practices.CompositeUI.Commands
         private void InvokerEventHandler(object sender, EventArgs e)
         {
             FireCommand();
+        }
+    }
+
+    /// <summary>Binds Controls; each is enabled only while its command is Enabled.</summary>
+    public class ControlCommandAdapter : EventCommandAdapter<Control>
+    {
+        protected override void OnCommandChanged(Command command)
+        {
+            base.OnCommandChanged(command);
+            foreach (Control control in Invokers.Keys)
+                control.Enabled = command.Status == CommandStatus.Enabled;
+        }
+    }
+
+    /// <summary>Binds ToolStripItems; each is enabled only while its command is Enabled.</summary>
+    public class ToolStripItemCommandAdapter : EventCommandAdapter<ToolStripItem>
+    {
+        protected override void OnCommandChanged(Command command)
+        {
+            base.OnCommandChanged(command);
+            foreach (ToolStripItem item in Invokers.Keys)
+                item.Enabled = command.Status == CommandStatus.Enabled;
         }
     }
 }

@@ -360,7 +360,13 @@ namespace Syncfusion.Windows.Forms.Tools
         public int PreferredChildPanelHeight
         {
             get { return preferredChildPanelHeight; }
-            set { preferredChildPanelHeight = value; PerformLayout(); }
+            set
+            {
+                preferredChildPanelHeight = value;
+                foreach (Control child in Controls)
+                    child.Height = value;
+                PerformLayout();
+            }
         }
 
         protected override void OnLayout(LayoutEventArgs levent)
@@ -368,7 +374,7 @@ namespace Syncfusion.Windows.Forms.Tools
             int top = HeaderHeight + items.Count * ItemHeight;
             foreach (Control child in Controls)
             {
-                child.SetBounds(0, top, Width, preferredChildPanelHeight > 0 ? preferredChildPanelHeight : child.Height);
+                child.SetBounds(0, top, Width, child.Height);
                 top += child.Height;
             }
             Height = top;

@@ -271,6 +271,8 @@ namespace Syncfusion.Windows.Forms.Tools
                 selectedIndex--;
             else if (index == selectedIndex)
                 Select(Math.Min(index, tabPages.Count - 1), true);
+            // Controls.Remove laid the pages out under the old position.
+            LayoutPages();
             Invalidate();
         }
 

@@ -75,11 +75,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
         private XPTaskPage Neighbour(int step)
         {
-            if (Pane == null)
-                return null;
-            XPTaskPage[] pages = Pane.TaskPages;
-            int index = Array.IndexOf(pages, this) + step;
-            return index >= 0 && index < pages.Length ? pages[index] : null;
+            return Pane == null ? null : Pane.PageFrom(this, step);
         }
     }
 
@@ -159,15 +155,21 @@ namespace Syncfusion.Windows.Forms.Tools
 
         private void Step(int step)
         {
+            XPTaskPage page = PageFrom(selectedPage, step);
+            if (page != null)
+                SelectedPage = page;
+        }
+
+        /// <summary>The nearest page that is not hidden, stepping from the given one.</summary>
+        internal XPTaskPage PageFrom(XPTaskPage from, int step)
+        {
             XPTaskPage[] pages = TaskPages;
-            for (int i = Array.IndexOf(pages, selectedPage) + step; i >= 0 && i < pages.Length; i += step)
+            for (int i = Array.IndexOf(pages, from) + step; i >= 0 && i < pages.Length; i += step)
             {
                 if (!pages[i].PageHidden)
-                {
-                    SelectedPage = pages[i];
-                    return;
-                }
+                    return pages[i];
             }
+            return null;
         }
 
         private void Container_ControlRemoved(object sender, ControlEventArgs e)
