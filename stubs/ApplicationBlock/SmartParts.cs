@@ -137,14 +137,21 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
         where TSmartPartInfo : ISmartPartInfo, new()
     {
         private readonly IComposableWorkspace<TSmartPart, TSmartPartInfo> workspace;
-        private readonly List<object> smartParts = new List<object>();
+        private readonly List<TSmartPart> smartParts;
         private object activeSmartPart;
 
         public WorkspaceComposer(IComposableWorkspace<TSmartPart, TSmartPartInfo> composedWorkspace)
+            : this(composedWorkspace, new List<TSmartPart>())
+        {
+        }
+
+        /// <summary>A composer that keeps the smart parts in the given list.</summary>
+        internal WorkspaceComposer(IComposableWorkspace<TSmartPart, TSmartPartInfo> composedWorkspace, List<TSmartPart> store)
         {
             if (composedWorkspace == null)
                 throw new ArgumentNullException("composedWorkspace");
             workspace = composedWorkspace;
+            smartParts = store;
         }
 
         public WorkItem WorkItem { get; set; }
@@ -156,7 +163,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         public ReadOnlyCollection<object> SmartParts
         {
-            get { return smartParts.AsReadOnly(); }
+            get { return smartParts.ConvertAll(part => (object)part).AsReadOnly(); }
         }
 
         public object ActiveSmartPart
@@ -185,18 +192,22 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         public void Close(object smartPart)
         {
-            Listed(smartPart);
+            TSmartPart part = Listed(smartPart);
             WorkspaceCancelEventArgs e = new WorkspaceCancelEventArgs(smartPart);
             workspace.RaiseSmartPartClosing(e);
             if (!e.Cancel)
-                CloseInternal(smartPart);
+                ForceClose(part);
         }
 
         /// <summary>Closes a listed smart part without asking SmartPartClosing; others are ignored.</summary>
         public void ForceClose(object smartPart)
         {
-            if (smartPart != null && smartParts.Contains(smartPart))
-                CloseInternal(smartPart);
+            if (!(smartPart is TSmartPart) || !smartParts.Contains((TSmartPart)smartPart))
+                return;
+            workspace.OnClose((TSmartPart)smartPart);
+            smartParts.Remove((TSmartPart)smartPart);
+            if (Equals(activeSmartPart, smartPart))
+                activeSmartPart = null;
         }
 
         public void Hide(object smartPart)
@@ -218,24 +229,16 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
                 throw new ArgumentNullException("smartPartInfo");
             TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
             TSmartPartInfo info = Convert(smartPartInfo);
-            if (smartParts.Contains(smartPart))
+            if (smartParts.Contains(part))
             {
                 workspace.OnApplySmartPartInfo(part, info);
                 Activate(smartPart);
             }
             else
             {
-                smartParts.Add(smartPart);
+                smartParts.Add(part);
                 workspace.OnShow(part, info);
             }
-        }
-
-        private void CloseInternal(object smartPart)
-        {
-            workspace.OnClose((TSmartPart)smartPart);
-            smartParts.Remove(smartPart);
-            if (activeSmartPart == smartPart)
-                activeSmartPart = null;
         }
 
         private TSmartPartInfo Convert(ISmartPartInfo smartPartInfo)
@@ -248,27 +251,32 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
         private TSmartPart Listed(object smartPart)
         {
             TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
-            if (!smartParts.Contains(smartPart))
+            if (!smartParts.Contains(part))
                 throw new ArgumentException("The smart part is not in this workspace.", "smartPart");
             return part;
         }
     }
 
     /// <summary>
-    /// The base of workspaces that keep their smart parts themselves and show them through the
-    /// protected hooks.
+    /// The base of workspaces that keep their smart parts in InnerSmartParts and show them
+    /// through the protected hooks; a WorkspaceComposer over that list does the bookkeeping.
     /// </summary>
-    public abstract class Workspace<TSmartPart, TSmartPartInfo> : IWorkspace
+    public abstract class Workspace<TSmartPart, TSmartPartInfo> : IComposableWorkspace<TSmartPart, TSmartPartInfo>
         where TSmartPartInfo : ISmartPartInfo, new()
     {
         private readonly List<TSmartPart> innerSmartParts = new List<TSmartPart>();
-        private object activeSmartPart;
+        private readonly WorkspaceComposer<TSmartPart, TSmartPartInfo> composer;
 
         protected Workspace()
         {
+            composer = new WorkspaceComposer<TSmartPart, TSmartPartInfo>(this, innerSmartParts);
         }
 
-        protected WorkItem WorkItem { get; set; }
+        protected WorkItem WorkItem
+        {
+            get { return composer.WorkItem; }
+            set { composer.WorkItem = value; }
+        }
 
         public event EventHandler<WorkspaceEventArgs> SmartPartActivated;
 
@@ -281,70 +289,47 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         public ReadOnlyCollection<object> SmartParts
         {
-            get { return innerSmartParts.ConvertAll(part => (object)part).AsReadOnly(); }
+            get { return composer.SmartParts; }
         }
 
         public object ActiveSmartPart
         {
-            get { return activeSmartPart; }
+            get { return composer.ActiveSmartPart; }
         }
 
         public void Activate(object smartPart)
         {
-            TSmartPart part = Listed(smartPart);
-            OnActivate(part);
-            activeSmartPart = smartPart;
-            RaiseSmartPartActivated(smartPart);
+            composer.Activate(smartPart);
         }
 
         public void ApplySmartPartInfo(object smartPart, ISmartPartInfo smartPartInfo)
         {
-            TSmartPart part = Listed(smartPart);
-            OnApplySmartPartInfo(part, Convert(smartPartInfo));
+            composer.ApplySmartPartInfo(smartPart, smartPartInfo);
         }
 
         public void Close(object smartPart)
         {
-            TSmartPart part = Listed(smartPart);
-            WorkspaceCancelEventArgs e = new WorkspaceCancelEventArgs(smartPart);
-            RaiseSmartPartClosing(e);
-            if (!e.Cancel)
-                CloseInternal(part);
+            composer.Close(smartPart);
         }
 
         public void Hide(object smartPart)
         {
-            OnHide(Listed(smartPart));
+            composer.Hide(smartPart);
         }
 
         public void Show(object smartPart)
         {
-            Show(smartPart, SmartPartSupport.Find<TSmartPartInfo>(WorkItem, smartPart) ?? new TSmartPartInfo());
+            composer.Show(smartPart);
         }
 
         public void Show(object smartPart, ISmartPartInfo smartPartInfo)
         {
-            if (smartPart == null)
-                throw new ArgumentNullException("smartPart");
-            if (smartPartInfo == null)
-                throw new ArgumentNullException("smartPartInfo");
-            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
-            TSmartPartInfo info = Convert(smartPartInfo);
-            if (innerSmartParts.Contains(part))
-            {
-                OnApplySmartPartInfo(part, info);
-                Activate(smartPart);
-            }
-            else
-            {
-                innerSmartParts.Add(part);
-                OnShow(part, info);
-            }
+            composer.Show(smartPart, smartPartInfo);
         }
 
         protected void SetActiveSmartPart(object smartPart)
         {
-            activeSmartPart = smartPart;
+            composer.SetActiveSmartPart(smartPart);
         }
 
         protected void RaiseSmartPartActivated(object smartPart)
@@ -362,12 +347,7 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
         /// <summary>Closes a listed smart part without asking SmartPartClosing; others are ignored.</summary>
         protected void CloseInternal(TSmartPart smartPart)
         {
-            if (!innerSmartParts.Contains(smartPart))
-                return;
-            OnClose(smartPart);
-            innerSmartParts.Remove(smartPart);
-            if (Equals(activeSmartPart, smartPart))
-                activeSmartPart = null;
+            composer.ForceClose(smartPart);
         }
 
         protected virtual TSmartPartInfo ConvertFrom(ISmartPartInfo source)
@@ -385,24 +365,50 @@ namespace Microsoft.Practices.CompositeUI.SmartParts
 
         protected abstract void OnShow(TSmartPart smartPart, TSmartPartInfo smartPartInfo);
 
-        private TSmartPartInfo Convert(ISmartPartInfo smartPartInfo)
+        // The composer calls back through these into the protected hooks above.
+        TSmartPartInfo IComposableWorkspace<TSmartPart, TSmartPartInfo>.ConvertFrom(ISmartPartInfo source)
         {
-            if (smartPartInfo is TSmartPartInfo)
-                return (TSmartPartInfo)smartPartInfo;
-            return ConvertFrom(smartPartInfo);
+            return ConvertFrom(source);
         }
 
-        private TSmartPart Listed(object smartPart)
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.OnActivate(TSmartPart smartPart)
         {
-            TSmartPart part = SmartPartSupport.Typed<TSmartPart>(smartPart);
-            if (!innerSmartParts.Contains(part))
-                throw new ArgumentException("The smart part is not in this workspace.", "smartPart");
-            return part;
+            OnActivate(smartPart);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.OnApplySmartPartInfo(TSmartPart smartPart, TSmartPartInfo smartPartInfo)
+        {
+            OnApplySmartPartInfo(smartPart, smartPartInfo);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.OnClose(TSmartPart smartPart)
+        {
+            OnClose(smartPart);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.OnHide(TSmartPart smartPart)
+        {
+            OnHide(smartPart);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.OnShow(TSmartPart smartPart, TSmartPartInfo smartPartInfo)
+        {
+            OnShow(smartPart, smartPartInfo);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.RaiseSmartPartActivated(WorkspaceEventArgs e)
+        {
+            RaiseSmartPartActivated(e.SmartPart);
+        }
+
+        void IComposableWorkspace<TSmartPart, TSmartPartInfo>.RaiseSmartPartClosing(WorkspaceCancelEventArgs e)
+        {
+            RaiseSmartPartClosing(e);
         }
     }
 
     /// <summary>
-    /// What the composer and the Workspace base share.
+    /// Finding a smart part's info and checking its type.
     /// </summary>
     internal static class SmartPartSupport
     {
