@@ -268,11 +268,13 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             Controls.Remove(page);
             if (index < selectedIndex)
+            {
+                // Controls.Remove laid the pages out under the old position.
                 selectedIndex--;
+                LayoutPages();
+            }
             else if (index == selectedIndex)
                 Select(Math.Min(index, tabPages.Count - 1), true);
-            // Controls.Remove laid the pages out under the old position.
-            LayoutPages();
             Invalidate();
         }
 
