@@ -149,6 +149,8 @@ public class DockableWorkSpaceTests
             Ui.Click(caption, new Point(caption.Width - 10, 10));
             Assert.False(a.Visible);
             Assert.False(manager.GetDockVisibility(a));
+            Assert.Empty(ws.SmartParts);
+            Assert.False(ws.Windows.ContainsKey("a"));
         }
     }
 

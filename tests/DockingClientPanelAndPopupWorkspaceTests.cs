@@ -41,7 +41,8 @@ public class DockingClientPanelAndPopupWorkspaceTests
         IWorkspace workspace = (IWorkspace)ws;
         using (Form form = Ui.ShowForm(ws))
         {
-            UserControl a = new UserControl { Name = "a" }, b = new UserControl { Name = "b" };
+            // Unnamed, as parts made in code often are.
+            UserControl a = new UserControl(), b = new UserControl();
             workspace.Show(a, Info(popup, Color.Red, Color.White));
             workspace.Show(b, Info(popup, Color.Blue, Color.Yellow));
             Assert.Equal(DockStyle.Fill, b.Dock);
@@ -116,8 +117,15 @@ public class DockingClientPanelAndPopupWorkspaceTests
             workspace.ApplySmartPartInfo(placed, Info(popup, Color.Green, Color.Black));
             Assert.Equal(Color.Green, ws.BackColor);
             Assert.Single(workspace.SmartParts);
+
+            // A child placed later under a shown part's name is adopted once too.
+            UserControl late = new UserControl { Name = "placed" };
+            ws.Controls.Add(late);
+            workspace.ApplySmartPartInfo(placed, Info(popup, Color.Green, Color.Black));
+            workspace.ApplySmartPartInfo(placed, Info(popup, Color.Green, Color.Black));
+            Assert.Equal(new object[] { placed, late }, workspace.SmartParts);
             placed.Dispose();
-            Assert.Empty(workspace.SmartParts);
+            Assert.Equal(new object[] { late }, workspace.SmartParts);
         }
     }
 

@@ -32,7 +32,8 @@ public class GroupBarWorkspaceTests
         GroupBarWorkspace ws = new GroupBarWorkspace { Dock = DockStyle.Fill };
         using (Form form = Ui.ShowForm(ws))
         {
-            UserControl a = Part("a"), b = Part("b");
+            // Unnamed, as parts made in code often are.
+            UserControl a = new UserControl(), b = new UserControl();
             ws.Show(a, new GroupBarSmartPartInfo { Title = "Mail", HeaderBackColor = Color.Navy, Padding = 3 });
             ws.Show(b, new GroupBarSmartPartInfo { Title = "Notes", HeaderHeight = 30, ActiveGroupBarItem = true });
             Assert.Equal(2, ws.GroupBarItems.Count);
@@ -149,6 +150,10 @@ public class GroupBarWorkspaceTests
             ws.Hide(a);
             Assert.Same(b, ws.ActiveSmartPart);
             Assert.Equal(new object[] { a, b, c }, ws.SmartParts);
+            // The last visible item stays hidden: there is none to activate.
+            ws.Hide(b);
+            Assert.False(ws.GroupBarItems[1].Visible);
+            Assert.False(b.Visible);
 
             ws.Activate(c);
             Assert.True(ws.GroupBarItems[2].Visible);

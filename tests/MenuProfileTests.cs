@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
 using Syncfusion.CAB.WinForms.MenuConfig;
@@ -43,7 +45,9 @@ public class MenuProfileTests
             Bar bar = AddMenuBar(workItem, form);
             int exits = 0;
             workItem.Commands["Exit"].ExecuteAction += (s, e) => exits++;
-            BarItemUIBuilder.LoadFromConfig(workItem, file);
+            // Another reader holds the profile open and lets others only read it.
+            using (new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), FileMode.Open, FileAccess.Read, FileShare.Read))
+                BarItemUIBuilder.LoadFromConfig(workItem, file);
             Ui.Pump();
 
             ParentBarItem fileMenu = (ParentBarItem)bar.Items[0];
@@ -79,7 +83,11 @@ public class MenuProfileTests
         TestProgram.Run((workItem, form) =>
         {
             Bar bar = AddMenuBar(workItem, form);
-            BarItemUIBuilder.LoadFromObject(workItem, section);
+            // Types and styles match whatever the culture's casing rules.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            try { BarItemUIBuilder.LoadFromObject(workItem, section); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             Assert.Equal(new[] { "a", "b", "c", "d" }, bar.Items.Cast<BarItem>().Select(i => i.Text));
             Assert.Equal(new[] { PaintStyle.TextOnlyInMenus, PaintStyle.TextOnly, PaintStyle.ImageAndText, PaintStyle.Default },
                 bar.Items.Cast<BarItem>().Select(i => i.PaintStyle).ToArray());

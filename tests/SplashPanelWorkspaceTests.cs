@@ -16,7 +16,8 @@ public class SplashPanelWorkspaceTests
         SplashPanelWorkspace ws = new SplashPanelWorkspace { Dock = DockStyle.Fill };
         using (Form form = Ui.ShowForm(ws))
         {
-            UserControl a = new UserControl { Name = "a" }, b = new UserControl { Name = "b" };
+            // Unnamed, as parts made in code often are.
+            UserControl a = new UserControl(), b = new UserControl();
             BrushInfo brush = new BrushInfo(GradientStyle.Vertical, Color.Red, Color.Blue);
             ws.Show(a, new SplashPanelSmartPartInfo
             {
@@ -48,6 +49,13 @@ public class SplashPanelWorkspaceTests
             Assert.False(ws.Controls.Contains(pb));
             Assert.Null(ws.GetSplashPanelFromSmartPart(b));
             Assert.Equal(new object[] { a }, ws.SmartParts);
+
+            // Closing another part leaves a hidden part hidden.
+            UserControl c = new UserControl();
+            ws.Show(c, new SplashPanelSmartPartInfo { TimerInterval = 0 });
+            ws.Hide(a);
+            ws.Close(c);
+            Assert.False(pa.Visible);
         }
     }
 

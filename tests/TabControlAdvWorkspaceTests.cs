@@ -72,6 +72,7 @@ public class TabControlAdvWorkspaceTests
             Ui.Click(ws, new Point(4, ws.Height - 10));
             Assert.Same(ws.Pages[c], ws.SelectedTab);
             Assert.Equal(new object[] { c }, activated);
+            Assert.Same(c, ws.ActiveSmartPart);
         }
     }
 

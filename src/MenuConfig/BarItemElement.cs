@@ -132,10 +132,10 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
         {
             // Matched by substring, so "textonlyinmenus" must be tested before "textonly". Unknown
             // text falls back to Default.
-            if (paintStyle.ToLower().Contains("default")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.Default;
-            if (paintStyle.ToLower().Contains("textonlyinmenus")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.TextOnlyInMenus;
-            if (paintStyle.ToLower().Contains("textonly")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.TextOnly;
-            if (paintStyle.ToLower().Contains("imageandtext")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.ImageAndText;
+            if (paintStyle.ToLowerInvariant().Contains("default")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.Default;
+            if (paintStyle.ToLowerInvariant().Contains("textonlyinmenus")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.TextOnlyInMenus;
+            if (paintStyle.ToLowerInvariant().Contains("textonly")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.TextOnly;
+            if (paintStyle.ToLowerInvariant().Contains("imageandtext")) return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.ImageAndText;
             return Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle.Default;
         }
 

@@ -32,12 +32,12 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
                         // Items are added in file order. A parent item must appear before any item
                         // whose Site is that parent's RegistrationSite, because the site exists
                         // only after the parent has been registered.
-                        if (menuItem.BarItemType.ToLower() == "parentbaritem")
+                        if (menuItem.BarItemType.ToLowerInvariant() == "parentbaritem")
                         {
                             ParentBarItem uiElement = menuItem.ToParentBarItem();
                             AddBarItem(menuItem, workItem, uiElement);
                         }
-                        else if (menuItem.BarItemType.ToLower() == "baritem")
+                        else if (menuItem.BarItemType.ToLowerInvariant() == "baritem")
                         {
                             BarItem uiElement = menuItem.ToBarItem();
                             AddBarItem(menuItem, workItem, uiElement);
@@ -62,12 +62,12 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
                 {
                     if (menuItem.BarItemType != null)
                     {
-                        if (menuItem.BarItemType.ToLower() == "parentbaritem")
+                        if (menuItem.BarItemType.ToLowerInvariant() == "parentbaritem")
                         {
                             ParentBarItem uiElement = menuItem.ToParentBarItem();
                             AddBarItem(menuItem, workItem, uiElement);
                         }
-                        else if (menuItem.BarItemType.ToLower() == "baritem")
+                        else if (menuItem.BarItemType.ToLowerInvariant() == "baritem")
                         {
                             BarItem uiElement = menuItem.ToBarItem();
                             AddBarItem(menuItem, workItem, uiElement);

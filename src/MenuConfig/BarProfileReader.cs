@@ -46,7 +46,7 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
                 // external entities or documents named in the profile.
                 settings.DtdProcessing = DtdProcessing.Ignore;
                 settings.XmlResolver = null;
-                using (FileStream myFileStream = new FileStream(this.catalogFilePath, FileMode.Open))
+                using (FileStream myFileStream = new FileStream(this.catalogFilePath, FileMode.Open, FileAccess.Read))
                 using (XmlReader reader = XmlReader.Create(myFileStream, settings))
                 {
                     cfg = (ShellItemsSection)mySerializer.Deserialize(reader);

@@ -381,6 +381,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             dockManager.DockControlActivated += new Syncfusion.Windows.Forms.Tools.DockActivationChangedEventHandler(dockManager_DockControlActivated);
             dockManager.DockVisibilityChanging += new Syncfusion.Windows.Forms.Tools.DockVisibilityChangingEventHandler(dockManager_DockVisibilityChanging);
+            dockManager.DockVisibilityChanged += new Syncfusion.Windows.Forms.Tools.DockVisibilityChangedEventHandler(dockManager_DockVisibilityChanged);
             dockManager.DragAllow += new Syncfusion.Windows.Forms.Tools.DragAllowEventHandler(dockManager_DragAllow);
         }
 
@@ -389,6 +390,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             dockManager.DockControlActivated -= new Syncfusion.Windows.Forms.Tools.DockActivationChangedEventHandler(dockManager_DockControlActivated);
             dockManager.DockVisibilityChanging -= new Syncfusion.Windows.Forms.Tools.DockVisibilityChangingEventHandler(dockManager_DockVisibilityChanging);
+            dockManager.DockVisibilityChanged -= new Syncfusion.Windows.Forms.Tools.DockVisibilityChangedEventHandler(dockManager_DockVisibilityChanged);
             dockManager.DragAllow -= new Syncfusion.Windows.Forms.Tools.DragAllowEventHandler(dockManager_DragAllow);
          }
 

@@ -39,7 +39,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private DockingClientPanelSmartPartInfo CabSmartInfo = new DockingClientPanelSmartPartInfo();
         private DockingClientPanelSmartPartInfo CabSmartInfoDefault = new DockingClientPanelSmartPartInfo();
         #endregion Default SmartPartInfo
-        private Dictionary<string, Control> parts = new Dictionary<string, Control>();
+        private Dictionary<Control, Control> parts = new Dictionary<Control, Control>();
         #endregion //Private Fields
         #region Constructors
         public DockingClientPanelWorkspace()
@@ -94,9 +94,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         /// <summary>
         /// Returns the index of the nearest visible control before (up) or after the given index,
-        /// wrapping round the ends. An index of -1 with any controls present returns 0 without
-        /// checking visibility. For example, with three controls, index 1, up, and only control 2
-        /// visible, it checks 0, then wraps to 2 and returns 2. If the scan comes back to the start
+        /// wrapping round the ends. An index of -1 returns 0 when control 0 is visible, else the
+        /// scan starts from the last control. For example, with three controls, index 1, up, and
+        /// only control 2 visible, it checks 0, then wraps to 2 and returns 2. If the scan comes back to the start
         /// index, the loop ends there, so that index can be returned. -1 is returned only when
         /// every step found a hidden control.
         /// </summary>
@@ -105,7 +105,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             int nextIndex = -1;
             int count = 0;
 
-            if (index == (-1) && this.Controls.Count > 0)
+            if (index == (-1) && this.Controls.Count > 0 && this.Controls[0].Visible)
                 return 0;
 
             if (up)
@@ -214,11 +214,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         }
         /// <summary>
         /// The control is taken out of Controls before ActivateTopMost runs. IndexOf then yields
-        /// -1, so the first remaining control (index 0) is activated if any are left.
+        /// -1, so the first remaining visible control is activated if any is left.
         /// </summary>
         protected virtual void OnClose(Control smartPart)
         {
-            this.parts.Remove(smartPart.Name);
+            this.parts.Remove(smartPart);
 
             this.Controls.Remove(smartPart);
 
@@ -234,15 +234,15 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             ActivateTopMost(smartPart);
         }
         /// <summary>
-        /// Parts are keyed by Name, so a second part with the same Name makes Dictionary.Add throw
-        /// before the control is added. Fill docking stacks every part over the whole panel, and
-        /// OnActivate's BringToFront decides which one is seen.
+        /// Parts are keyed by the control itself, so parts that share a Name are each hosted. Fill
+        /// docking stacks every part over the whole panel, and OnActivate's BringToFront decides
+        /// which one is seen.
         /// </summary>
         protected virtual void OnShow(Control smartPart, DockingClientPanelSmartPartInfo smartPartInfo)
         {
             if (!this.parts.ContainsValue(smartPart))
             {
-                this.parts.Add(smartPart.Name, smartPart);
+                this.parts.Add(smartPart, smartPart);
                 smartPart.Dock = DockStyle.Fill;
                 this.Controls.Add(smartPart);
 

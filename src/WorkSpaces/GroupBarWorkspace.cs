@@ -22,7 +22,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private System.Windows.Forms.Timer timeToPopulate;
         private System.ComponentModel.IContainer components = null;
         private WorkspaceComposer<Control, GroupBarSmartPartInfo> _composer;
-        private Dictionary<string, Syncfusion.Windows.Forms.Tools.GroupBarItem> groupBarItems = new Dictionary<string, Syncfusion.Windows.Forms.Tools.GroupBarItem>();
+        private Dictionary<Control, Syncfusion.Windows.Forms.Tools.GroupBarItem> groupBarItems = new Dictionary<Control, Syncfusion.Windows.Forms.Tools.GroupBarItem>();
         private bool populateGroupBarViews = false;
         private WorkItem m_WorkItem;
         bool m_bNeedApplySmartInfo = false;
@@ -158,11 +158,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                         ctl = c;
                         for (index = 0; index < this.GroupBarItems.Count; ++index)
                         {
-                            // The dictionary is keyed by control Name, so two children with the
-                            // same name register only the first.
-                            if (GroupBarItems[index].Client == ctl && groupBarItems.ContainsKey(ctl.Name) == false)
+                            // The dictionary is keyed by the control, so each child registers
+                            // once.
+                            if (GroupBarItems[index].Client == ctl && groupBarItems.ContainsKey(ctl) == false)
                             {
-                                groupBarItems.Add(ctl.Name, this.GroupBarItems[index]);
+                                groupBarItems.Add(ctl, this.GroupBarItems[index]);
                                 Show(ctl, CabSmartInfo);
                             }
                         }
@@ -181,7 +181,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 // A disposed control that is still registered is force-closed so the composer and
                 // the bar drop it. ForceClose is used because the control can no longer take part
                 // in a cancelable close.
-                if (groupBarItems.ContainsKey(c.Name))
+                if (groupBarItems.ContainsKey(c))
                 {
                     _composer.ForceClose(c);
                 }
@@ -209,10 +209,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             this.GroupBarItems.Add(gbItem);
 
             
-            // Throws NullReferenceException when smartpart is null, after an empty item has
-            // already been added to the bar. Throws ArgumentException when a registered control
-            // has the same Name.
-            groupBarItems.Add(smartpart.Name, gbItem);
+            // Throws ArgumentNullException when smartpart is null, after an empty item has
+            // already been added to the bar.
+            groupBarItems.Add(smartpart, gbItem);
             return gbItem;
         }
         protected override void OnCreateControl()
@@ -290,9 +289,10 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                         break;
                 }
             }
-            // The count reaches GroupBarItems.Count only when no visible item was found within a
-            // full lap, so -1 tells callers there is nothing to activate.
-            if (count == this.GroupBarItems.Count)
+            // The count reaches GroupBarItems.Count when no visible item was found within a full
+            // lap, and a lap that ends back at index stops on that item unchecked; either way -1
+            // tells callers there is nothing to activate unless that item is visible.
+            if (count == this.GroupBarItems.Count || !this.GroupBarItems[itemIndex].Visible)
             {
                 itemIndex = -1;
             }
@@ -354,11 +354,13 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                                 if (s.Substring(0, 12) == "GroupBarItem")
                                 {
                                     string number = s.Substring(12, s.Length - 12);
-                                    // int.Parse throws when the text after the prefix is not a
-                                    // number, for example "GroupBarItemA".
-                                    titlenumber = int.Parse(number);
-                                    titlenumber++;
-                                    break;
+                                    // Text after the prefix that is not a number, for example
+                                    // "GroupBarItemA", is passed over.
+                                    if (int.TryParse(number, out titlenumber))
+                                    {
+                                        titlenumber++;
+                                        break;
+                                    }
                                 }
                             }
                         }
@@ -448,8 +450,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="spcontrol"></param>
         private void ThrowIfNotInContainer(Control spcontrol)
         {
-            // Membership is decided by control Name, not by reference.
-            if (!groupBarItems.ContainsKey(spcontrol.Name))
+            // Membership is decided by reference, not by control Name.
+            if (!groupBarItems.ContainsKey(spcontrol))
             {
                 throw new ArgumentException("SmartPart does not exist in the container, make sure it has been shown before closing/hiding it");
             }
@@ -505,7 +507,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // SmartPartActivated is not raised a second time. The composer raises it itself.
             this.GroupBarItemSelected -= new EventHandler(GroupBarWorkspace_GroupBarItemSelected);
             // Throws KeyNotFoundException when the smart part was never shown in this workspace.
-            GroupBarItem gbItem = groupBarItems[smartPart.Name];
+            GroupBarItem gbItem = groupBarItems[smartPart];
             
             //find index and make the tab active
             for (int i = 0; i < this.GroupBarItems.Count; i++)
@@ -532,9 +534,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		/// <param name="groupBarSmartPartInfo"></param>
 		void IComposableWorkspace<Control, GroupBarSmartPartInfo>.OnApplySmartPartInfo(Control smartPart, GroupBarSmartPartInfo groupBarSmartPartInfo)
 		{
-            // Info is applied only to views that are children of the control and registered by
-            // name.
-            if (this.Controls.Contains(smartPart) && groupBarItems.ContainsKey(smartPart.Name))
+            // Info is applied only to views that are children of the control and registered.
+            if (this.Controls.Contains(smartPart) && groupBarItems.ContainsKey(smartPart))
 		    {
 				SetSmartPartBehaviour( smartPart, groupBarSmartPartInfo );
 				if(CabSmartInfo.ActiveGroupBarItem)//activate that item
@@ -577,9 +578,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 					int index = GetIndexForGroupBarItem(smartPart);
                     //change the visible property to false
 					this.GroupBarItems[index].Visible = false;
-					// The child is looked up by Name, so the names in Controls must match the keys
-					// in the dictionary.
-					this.Controls[smartPart.Name].Hide();													
+					smartPart.Hide();
 					if( CabSmartInfo.ActiveGroupBarItem )
 					{
 						ActivateNextVisibleItem(index, true);
@@ -606,11 +605,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 ThrowIfNotInContainer(smartPart);	
                 foreach (GroupBarItem gbItem in this.GroupBarItems)
                 {
-                    if (smartPart == gbItem.Client && groupBarItems.ContainsKey(smartPart.Name))
+                    if (smartPart == gbItem.Client && groupBarItems.ContainsKey(smartPart))
                     {
                         //remove item's select event handler
                         this.GroupBarItemSelected -= new EventHandler(GroupBarWorkspace_GroupBarItemSelected);
-                        groupBarItems.Remove(smartPart.Name);
+                        groupBarItems.Remove(smartPart);
                         //remove the item's client
                         gbItem.Client = null;
                         int index;

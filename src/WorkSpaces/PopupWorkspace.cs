@@ -39,10 +39,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		private PopupSmartPartInfo CabSmartInfoDefault = new PopupSmartPartInfo();
         private WorkspaceComposer<Control, PopupSmartPartInfo> _composer;
         /// <summary>
-        /// Keyed by control Name, so two smart parts with the same Name count as one entry and the
-        /// second is not added to Controls.
+        /// Keyed by the control itself, so smart parts that share a Name are each hosted.
         /// </summary>
-        private Dictionary<string, Control> parts = new Dictionary<string, Control>();
+        private Dictionary<Control, Control> parts = new Dictionary<Control, Control>();
 		private WorkItem m_WorkItem;
 
         #endregion Private Members
@@ -110,7 +109,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             if (smartPart != null && this.parts.ContainsValue(smartPart))
             {
-                this.parts.Remove(smartPart.Name);
+                this.parts.Remove(smartPart);
                 Controls.Remove(smartPart);
                 // Unhooked before activating another part so a later Dispose no longer forces a
                 // close through the composer.
@@ -142,17 +141,17 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         void IComposableWorkspace<Control, PopupSmartPartInfo>.OnShow(Control smartPart, PopupSmartPartInfo PopupSmartPartInfo)
         {
             // A repeat Show of a known part only reapplies its info and activates it again.
-            if (!this.parts.ContainsKey(smartPart.Name))
+            if (!this.parts.ContainsValue(smartPart))
             {
-                this.parts.Add(smartPart.Name, smartPart);
+                this.parts.Add(smartPart, smartPart);
                 Controls.Add(smartPart);
             }
 
             this.SetSmartPartBehaviour(smartPart, PopupSmartPartInfo);
             smartPart.Dock = DockStyle.Fill;
             smartPart.Visible = true;
-            // Handler is added on every Show, so a part shown several times holds several
-            // subscriptions until OnClose removes one.
+            // Removed first, so a part shown several times holds a single subscription.
+            smartPart.Disposed -= new EventHandler(ControlDisposed);
             smartPart.Disposed += new EventHandler(ControlDisposed);
             _composer.Activate(smartPart);
         }
@@ -355,8 +354,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private void ActivateTopMost(Control smartPart)
         {
             int controlIndex = -1;
-            // On OnClose the part is already removed, so IndexOf gives -1 and the first control is
-            // activated.
+            // On OnClose the part is already removed, so IndexOf gives -1 and the first visible
+            // control is activated.
             if (Controls.Count > 0)
             {
                 //Find the next visible control after the target control, when closing/hiding
@@ -374,8 +373,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             int nUpControl = -1;
             int loopIndex = 0;
-            // A part no longer in Controls makes the first control the next one, visible or not.
-            if(index==-1 && Controls.Count > 0)
+            // A part no longer in Controls makes the first control the next one when it is
+            // visible; otherwise the walk below starts from the last control.
+            if(index==-1 && Controls.Count > 0 && Controls[0].Visible)
                 return 0;
             if (up)
             {

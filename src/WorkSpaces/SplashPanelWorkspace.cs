@@ -44,11 +44,10 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         SplashPanelSmartPartInfo CabSmartInfoDefault = new SplashPanelSmartPartInfo();
 
         /// <summary>
-        /// Keyed by the smart part's Name. Two parts with the same Name, including two with an
-        /// empty Name, share one entry, so the second is only activated and never gets its own
-        /// panel.
+        /// Keyed by the smart part itself, so parts that share a Name, including two with an empty
+        /// Name, each get their own panel.
         /// </summary>
-        Dictionary<string, SplashPanel> controls = new Dictionary<string, SplashPanel>();
+        Dictionary<Control, SplashPanel> controls = new Dictionary<Control, SplashPanel>();
 
         event EventHandler<WorkspaceCancelEventArgs> smartPartClosing;
         event EventHandler<WorkspaceEventArgs> smartPartActivated;
@@ -89,20 +88,20 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         /// <summary>
         /// Activates every other shown panel in dictionary order, so the last one enumerated ends
-        /// up active. The name being closed or hidden is skipped, because its panel may already be
-        /// gone from the dictionary.
+        /// up active. The part being closed or hidden is skipped, because its panel may already be
+        /// gone from the dictionary, and hidden panels stay hidden.
         /// </summary>
         private void ActivateTopmost(Control smartPart)
         {
             IEnumerator keys = controls.Keys.GetEnumerator();
             while (keys.MoveNext())
             {
-                string key = keys.Current as string;
+                Control key = keys.Current as Control;
 
-                if (key != smartPart.Name)
+                if (key != smartPart)
                 {
                     SplashPanel panel = controls[key];
-                    if (panel != null && !panel.IsDisposed && panel.Controls.Count > 0)
+                    if (panel != null && !panel.IsDisposed && panel.Visible && panel.Controls.Count > 0)
                         Activate(panel.Controls[0]);
                 }
             }
@@ -115,9 +114,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         public SplashPanel GetSplashPanelFromSmartPart(Control smartPart)
         {
             SplashPanel spanel = null;
-            if (controls.ContainsKey(smartPart.Name))
+            if (controls.ContainsKey(smartPart))
             {
-                spanel = controls[smartPart.Name];
+                spanel = controls[smartPart];
             }
             return spanel;
         }
@@ -126,7 +125,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             int i = 0;
             SplashPanel[] spanels = new SplashPanel[controls.Count];
-            foreach (KeyValuePair<string, SplashPanel> pair in controls)
+            foreach (KeyValuePair<Control, SplashPanel> pair in controls)
             {
                 spanels[i] = pair.Value;
                 i++;
@@ -291,9 +290,13 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 // The dictionary entry is removed before ActivateTopmost, so the closed panel is
                 // not activated again.
                 Controls.Remove(spanel);
-                controls.Remove(smartPart.Name);
+                controls.Remove(smartPart);
                 smartPart.Disposed -= this.ControlDisposed;
                 spanel.SplashDisplayed -= this.SplashDisplayed;
+                // The panel the workspace made is released; the part is taken out first so that
+                // it is not disposed with it.
+                spanel.Controls.Remove(smartPart);
+                spanel.Dispose();
                 ActivateTopmost(smartPart);
             }
         }
@@ -325,10 +328,10 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="smartPartInfo">The <see cref="SplashPanelSmartPartInfo"/> that determines how the smart part is shown.</param>
         protected virtual void OnShow(Control smartPart, SplashPanelSmartPartInfo smartPartInfo)
         {
-            // Only the first Show for a given Name builds a panel. Later calls for that Name fall
+            // Only the first Show of a part builds a panel. Later calls for that part fall
             // through to Activate.
             SplashPanel sp;
-            if (!controls.ContainsKey(smartPart.Name))
+            if (!controls.ContainsKey(smartPart))
             {
                 sp = SetSplashPanel(smartPart, smartPartInfo);
                 sp.Size = Size;
@@ -360,7 +363,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 // dictionary.
                 sp.SplashDisplayed += this.SplashDisplayed;
                 smartPart.Disposed += this.ControlDisposed;
-                controls.Add(smartPart.Name, sp);
+                controls.Add(smartPart, sp);
             }
             Activate(smartPart);
         }
@@ -401,7 +404,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 IEnumerator keys = controls.Keys.GetEnumerator();
                 while (keys.MoveNext())
                 {
-                    string key = keys.Current as string;
+                    Control key = keys.Current as Control;
                     SplashPanel panel = controls[key];
                     panel.SplashDisplayed -= this.SplashDisplayed;
                     // Assumes every panel still holds its smart part at index 0, as SetSplashPanel

@@ -180,7 +180,8 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             int childIndex = -1;
             if (panelSide == PanelSide.Left)
             {
-                if (Panel1.Controls.Count > 0)
+                // The view itself does not count, as it is still in its panel when closed or hidden.
+                if (Panel1.Controls.Count > (Panel1.Controls.Contains(smartPart) ? 1 : 0))
                 {
                     childIndex = GetNextVisibleControl(PanelSide.Left, Panel1.Controls.IndexOf(smartPart), true);
                     // The search can wrap back to the closing or hidden view itself when it is the
@@ -191,9 +192,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 }
                 else if (this.Panel2.Controls.Count > 0)
                 {
-                    // The panel on this side is empty, so the first visible view of the other
-                    // panel is activated instead. The search starts at slot 0 and steps backwards,
-                    // so it checks the last view first.
+                    // The panel on this side holds no other view, so the first visible view of the
+                    // other panel is activated instead. The search starts at slot 0 and steps
+                    // backwards, so it checks the last view first.
                     childIndex = GetNextVisibleControl(PanelSide.Right, 0, true);
                     if (childIndex != -1)
                         composer.Activate(Panel2.Controls[childIndex]);
@@ -201,7 +202,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             }
             else
             {
-                if (Panel2.Controls.Count > 0)
+                if (Panel2.Controls.Count > (Panel2.Controls.Contains(smartPart) ? 1 : 0))
                 {
                     childIndex = GetNextVisibleControl(PanelSide.Right, Panel2.Controls.IndexOf(smartPart), true);
                     if (childIndex != -1 && childIndex != Panel2.Controls.IndexOf(smartPart))

@@ -358,7 +358,10 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private void TabControlAdvWorkspace_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (this.callComposerActivateOnIndexChange)
+            {
+                this.composer.SetActiveSmartPart(this.GetControlFromSelectedPage());
                 this.OnSmartPartActivated(new WorkspaceEventArgs(this.GetControlFromSelectedPage()));
+            }
         }
 
         /// <summary>

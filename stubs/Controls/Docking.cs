@@ -115,6 +115,8 @@ namespace Syncfusion.Windows.Forms.Tools
         public Control Control { get; private set; }
     }
 
+    public delegate void DockVisibilityChangedEventHandler(object sender, DockVisibilityChangedEventArgs arg);
+
     public class DragAllowEventArgs : CancelEventArgs
     {
         public DragAllowEventArgs(Control control)
@@ -158,7 +160,8 @@ namespace Syncfusion.Windows.Forms.Tools
     /// Docks controls of its host form to a side or into another docked window's tab group. Each
     /// docked window gets a caption with its label and buttons (close, pin for auto-hide); a click
     /// or focus inside it raises DockControlActivated, its close button raises the cancellable
-    /// DockVisibilityChanging, and dragging its caption raises DragAllow before it floats.
+    /// DockVisibilityChanging and, once the window is hidden, DockVisibilityChanged, and dragging
+    /// its caption raises DragAllow before it floats.
     /// </summary>
     public class DockingManager : Component, IDockingManagerDesignerInvoke
     {
@@ -178,6 +181,8 @@ namespace Syncfusion.Windows.Forms.Tools
         public event DockActivationChangedEventHandler DockControlActivated;
 
         public event DockVisibilityChangingEventHandler DockVisibilityChanging;
+
+        public event DockVisibilityChangedEventHandler DockVisibilityChanged;
 
         public event DragAllowEventHandler DragAllow;
 
@@ -407,14 +412,20 @@ namespace Syncfusion.Windows.Forms.Tools
                 DockControlActivated(this, new DockActivationChangedEventArgs(control));
         }
 
-        /// <summary>The close button: hides the window unless a handler cancels.</summary>
+        /// <summary>
+        /// The close button: hides the window unless a handler cancels, then raises
+        /// DockVisibilityChanged.
+        /// </summary>
         internal void RequestClose(DockState state)
         {
             DockVisibilityChangingEventArgs e = new DockVisibilityChangingEventArgs(state.Control);
             if (DockVisibilityChanging != null)
                 DockVisibilityChanging(this, e);
-            if (!e.Cancel)
-                SetDockVisibility(state.Control, false);
+            if (e.Cancel)
+                return;
+            SetDockVisibility(state.Control, false);
+            if (DockVisibilityChanged != null)
+                DockVisibilityChanged(this, new DockVisibilityChangedEventArgs(state.Control));
         }
 
         internal bool AllowDrag(Control control)
