@@ -14,8 +14,8 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
         /// <summary>
         /// Color.Empty marks a color as unset; only set colors are serialized and applied.
         /// </summary>
-        private Color m_bgColorFlag = Color.Empty;
-        private Color m_fgColorFlag = Color.Empty;
+        private Color m_bgColor = Color.Empty;
+        private Color m_fgColor = Color.Empty;
  
         /// <summary>
         /// Initializes a new instance  of the DockingClientPanelSmartPartInfo class.
@@ -33,17 +33,17 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
         /// </summary>
         public Color BGColor
         {
-            get { return this.m_bgColorFlag; }
-            set { this.m_bgColorFlag = value; }
+            get { return this.m_bgColor; }
+            set { this.m_bgColor = value; }
         }
         protected bool ShouldSerializeBGColor()
         {
-            return this.m_bgColorFlag != Color.Empty;
+            return this.m_bgColor != Color.Empty;
         }
 
         protected void ResetBGColor()
         {
-            this.m_bgColorFlag = Color.Empty;
+            this.m_bgColor = Color.Empty;
         }
 
         /// <summary>
@@ -51,17 +51,17 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
         /// </summary>
         public Color FGColor
         {
-            get { return this.m_fgColorFlag; }
-            set { this.m_fgColorFlag = value; }
+            get { return this.m_fgColor; }
+            set { this.m_fgColor = value; }
         }
         protected bool ShouldSerializeFGColor()
         {
-            return this.m_fgColorFlag != Color.Empty;
+            return this.m_fgColor != Color.Empty;
         }
 
         protected void ResetFGColor()
         {
-            this.m_fgColorFlag = Color.Empty;
+            this.m_fgColor = Color.Empty;
         }
 
         protected bool ShouldSerializeDescription()

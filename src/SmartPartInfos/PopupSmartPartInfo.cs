@@ -24,27 +24,27 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
         /// Color.Empty marks an unset color, so it is neither serialized nor distinguished from a
         /// color never chosen.
         /// </summary>
-        Color m_bgColorFlag = Color.Empty;
-        Color m_fgColorFlag = Color.Empty;
+        Color m_bgColor = Color.Empty;
+        Color m_fgColor = Color.Empty;
         #endregion
 
         #region Properties
 
         public Color BGColor
         {
-            get { return m_bgColorFlag; }
-            set { m_bgColorFlag = value; }
+            get { return m_bgColor; }
+            set { m_bgColor = value; }
         }
-        protected bool ShouldSerializeBGColor() { return m_bgColorFlag != Color.Empty; }
-        protected void ResetBGColor() { m_bgColorFlag = Color.Empty; }
+        protected bool ShouldSerializeBGColor() { return m_bgColor != Color.Empty; }
+        protected void ResetBGColor() { m_bgColor = Color.Empty; }
 
         public Color FGColor
         {
-            get { return m_fgColorFlag; }
-            set { m_fgColorFlag = value; }
+            get { return m_fgColor; }
+            set { m_fgColor = value; }
         }
-        protected bool ShouldSerializeFGColor() { return m_fgColorFlag != Color.Empty; }
-        protected void ResetFGColor() { m_fgColorFlag = Color.Empty; }
+        protected bool ShouldSerializeFGColor() { return m_fgColor != Color.Empty; }
+        protected void ResetFGColor() { m_fgColor = Color.Empty; }
 
         /// <summary>
         /// Hides the base members with new; an empty Description or Title is treated as the default

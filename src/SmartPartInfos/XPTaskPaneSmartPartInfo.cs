@@ -69,10 +69,9 @@ namespace Syncfusion.CAB.WinForms.SmartPartInfos
             return this.m_Position != TaskPagePosition.End;
         }
         /// <summary>
-        /// This resets the task page position despite its name. By naming pattern it does not pair
-        /// with TaskPagePosition for the designer.
+        /// Resets the task page position to End.
         /// </summary>
-        protected void ResetFGColor()
+        protected void ResetTaskPagePosition()
         {
             this.m_Position = TaskPagePosition.End;
         }

@@ -38,7 +38,7 @@ namespace Syncfusion.CAB.WinForms.UIElements
         {
             Guard.ArgumentNotNull(uiElement, "uiElement");
 
-            ThrowArgumentExcaptionIfTypeNotSupported(uiElement);
+            ThrowArgumentExceptionIfTypeNotSupported(uiElement);
             if (uiElement is XPTaskBarBox)
                 ((System.Windows.Forms.Control)xpTaskBar).Controls.Add((System.Windows.Forms.Control)(uiElement as XPTaskBarBox));
             else if (uiElement is XPTaskBarItem)
@@ -59,7 +59,7 @@ namespace Syncfusion.CAB.WinForms.UIElements
         {
             Guard.ArgumentNotNull(uiElement, "uiElement");
 
-            ThrowArgumentExcaptionIfTypeNotSupported(uiElement);
+            ThrowArgumentExceptionIfTypeNotSupported(uiElement);
             if (uiElement is XPTaskBarBox)
                 ((System.Windows.Forms.Control)xpTaskBar).Controls.Remove((System.Windows.Forms.Control)(uiElement as XPTaskBarBox));
             else if (uiElement is XPTaskBarItem)
@@ -73,7 +73,7 @@ namespace Syncfusion.CAB.WinForms.UIElements
         /// Exact type match: subclasses of these three types are rejected even though the is-checks
         /// in Add and Remove would accept them.
         /// </summary>
-        private static void ThrowArgumentExcaptionIfTypeNotSupported(object uiElement)
+        private static void ThrowArgumentExceptionIfTypeNotSupported(object uiElement)
         {
             Type type = uiElement.GetType();
             if (type != typeof(XPTaskBarBox) && type != typeof(XPTaskBarItem) && type != typeof(System.Windows.Forms.Panel))

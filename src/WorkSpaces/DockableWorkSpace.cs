@@ -589,7 +589,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             UnwireWindow();
             CloseDockedWindow(smartPart);
-            SetNextSibiling(smartPart);
+            SetNextSibling(smartPart);
             InnerSmartParts.Remove(smartPart);
             windows.Remove(smartPart.Name);
             smartPart.Dispose();
@@ -643,7 +643,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             }
         }
 
-        private void SetNextSibiling(Control window)
+        private void SetNextSibling(Control window)
         {            
             // To get the index of the window                    
             int index = GetIndexFromKey(window.Name);

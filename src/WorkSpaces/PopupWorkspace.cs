@@ -92,7 +92,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             smartPart.Show();
         }
 
-        void IComposableWorkspace<Control, PopupSmartPartInfo>.OnApplySmartPartInfo(Control smartPart, PopupSmartPartInfo PopupSmartPartInfo)
+        void IComposableWorkspace<Control, PopupSmartPartInfo>.OnApplySmartPartInfo(Control smartPart, PopupSmartPartInfo smartPartInfo)
         {
             // Controls added directly, not through Show, are registered here before the info is
             // applied.
@@ -101,7 +101,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             //Set Behaviours only if popup page associted with the container.
             if (this.parts.ContainsValue(smartPart))
             {
-                this.SetSmartPartBehaviour(smartPart, PopupSmartPartInfo);
+                this.SetSmartPartBehaviour(smartPart, smartPartInfo);
             }
         }
 
@@ -138,7 +138,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             this.ActivateTopMost(smartPart);
         }
 
-        void IComposableWorkspace<Control, PopupSmartPartInfo>.OnShow(Control smartPart, PopupSmartPartInfo PopupSmartPartInfo)
+        void IComposableWorkspace<Control, PopupSmartPartInfo>.OnShow(Control smartPart, PopupSmartPartInfo smartPartInfo)
         {
             // A repeat Show of a known part only reapplies its info and activates it again.
             if (!this.parts.ContainsValue(smartPart))
@@ -147,7 +147,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 Controls.Add(smartPart);
             }
 
-            this.SetSmartPartBehaviour(smartPart, PopupSmartPartInfo);
+            this.SetSmartPartBehaviour(smartPart, smartPartInfo);
             smartPart.Dock = DockStyle.Fill;
             smartPart.Visible = true;
             // Removed first, so a part shown several times holds a single subscription.
@@ -293,15 +293,15 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             }
         }
 
-        private void SetSmartPartBehaviour(Control smartpart, PopupSmartPartInfo PopupSmartPartInfo)
+        private void SetSmartPartBehaviour(Control smartpart, PopupSmartPartInfo smartPartInfo)
 		{
             // Non-default values of the new info override those already merged, so colours set by
             // earlier parts stay unless replaced.
-            CabSmartInfoDefault = (PopupSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo(CabSmartInfoDefault, PopupSmartPartInfo);
+            CabSmartInfoDefault = (PopupSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo(CabSmartInfoDefault, smartPartInfo);
             if (m_bNeedApplySmartInfo)
                 CabSmartInfo = CabSmartInfoDefault;
             else
-                CabSmartInfo = PopupSmartPartInfo;
+                CabSmartInfo = smartPartInfo;
 
 			this.BackColor = CabSmartInfo.BGColor;
 			this.ForeColor = CabSmartInfo.FGColor;

@@ -160,7 +160,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             }
         }
 
-        private void SetSplashPanelProperties(SplashPanel smartPart, SplashPanelSmartPartInfo smartPartInfo)
+        private void SetSplashPanelProperties(SplashPanel splashPanel, SplashPanelSmartPartInfo smartPartInfo)
         {
             // The default is merged before it is chosen, so with m_bNeedApplySmartInfo set, values
             // from this info and all earlier ones apply together.
@@ -171,24 +171,24 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 CabSmartInfo = smartPartInfo;
             // On a re-show of a part already present, the panel keeps its current title instead of
             // taking the new info's title.
-            smartPart.Text = (!m_bActivatingSmartPart) ? CabSmartInfo.Title : smartPart.Text;
-            smartPart.BackgroundColor = CabSmartInfo.BackgroundColor;
-            smartPart.ShowAnimation = CabSmartInfo.ShowAnimantion;
-            smartPart.ShowInTaskbar = CabSmartInfo.ShowInTaskBar;
-            smartPart.TimerInterval = CabSmartInfo.TimerInterval;
-            smartPart.AnimationSpeed = CabSmartInfo.AnimationSpeed;
-            smartPart.SlideStyle = CabSmartInfo.SlideStyle;
-            smartPart.ShowAsTopMost = true;
-            smartPart.SuspendAutoCloseWhenMouseOver = false;
+            splashPanel.Text = (!m_bActivatingSmartPart) ? CabSmartInfo.Title : splashPanel.Text;
+            splashPanel.BackgroundColor = CabSmartInfo.BackgroundColor;
+            splashPanel.ShowAnimation = CabSmartInfo.ShowAnimantion;
+            splashPanel.ShowInTaskbar = CabSmartInfo.ShowInTaskBar;
+            splashPanel.TimerInterval = CabSmartInfo.TimerInterval;
+            splashPanel.AnimationSpeed = CabSmartInfo.AnimationSpeed;
+            splashPanel.SlideStyle = CabSmartInfo.SlideStyle;
+            splashPanel.ShowAsTopMost = true;
+            splashPanel.SuspendAutoCloseWhenMouseOver = false;
             // Null alignment falls back to the accumulated default, which is never null because
             // the constructor seeds it with Center.
             if (CabSmartInfo.DesktopAlignment != null)
             {
-                smartPart.DesktopAlignment = CabSmartInfo.DesktopAlignment.Value;
+                splashPanel.DesktopAlignment = CabSmartInfo.DesktopAlignment.Value;
             }
             else
             {
-                smartPart.DesktopAlignment = CabSmartInfoDefault.DesktopAlignment.Value;
+                splashPanel.DesktopAlignment = CabSmartInfoDefault.DesktopAlignment.Value;
             }
         }
 

@@ -302,29 +302,29 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             return SmartPartInfo.ConvertTo<SplitContainerAdvSmartPartInfo>(source);
         }
 
-        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnActivate(Control SplitContainerAdvSmartPart)
+        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnActivate(Control smartPart)
         {
-            OnActivate(SplitContainerAdvSmartPart);
+            OnActivate(smartPart);
         }
 
-        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnApplySmartPartInfo(Control SplitContainerAdvSmartPart, SplitContainerAdvSmartPartInfo SplitContainerAdvSmartPartInfo)
+        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnApplySmartPartInfo(Control smartPart, SplitContainerAdvSmartPartInfo smartPartInfo)
         {
-            OnApplySmartPartInfo(SplitContainerAdvSmartPart, SplitContainerAdvSmartPartInfo);
+            OnApplySmartPartInfo(smartPart, smartPartInfo);
         }
 
-        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnClose(Control SplitContainerAdvSmartPart)
+        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnClose(Control smartPart)
         {
-            OnClose(SplitContainerAdvSmartPart);
+            OnClose(smartPart);
         }
 
-        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnHide(Control SplitContainerAdvSmartPart)
+        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnHide(Control smartPart)
         {
-            OnHide(SplitContainerAdvSmartPart);
+            OnHide(smartPart);
         }
 
-        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnShow(Control SplitContainerAdvSmartPart, SplitContainerAdvSmartPartInfo SplitContainerAdvSmartPartInfo)
+        void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.OnShow(Control smartPart, SplitContainerAdvSmartPartInfo smartPartInfo)
         {
-            OnShow(SplitContainerAdvSmartPart, SplitContainerAdvSmartPartInfo);
+            OnShow(smartPart, smartPartInfo);
         }
 
         void IComposableWorkspace<Control, SplitContainerAdvSmartPartInfo>.RaiseSmartPartActivated(WorkspaceEventArgs e)

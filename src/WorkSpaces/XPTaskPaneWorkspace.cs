@@ -141,7 +141,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             page.Title = (!m_bActivatingSmartPart)?CabSmartInfo.Title:page.Title;
         }
 
-        private XPTaskPage GetOrCreateTabPage(Control smartPart)
+        private XPTaskPage GetOrCreateTaskPage(Control smartPart)
         {
             XPTaskPage page = null;
 
@@ -369,7 +369,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         protected virtual void OnShow(Control smartPart, XPTaskPaneSmartPartInfo smartPartInfo)
         {
             PopulatePages();
-            XPTaskPage page = GetOrCreateTabPage(smartPart);
+            XPTaskPage page = GetOrCreateTaskPage(smartPart);
             SetTaskPageProperties(page, smartPartInfo);
 
             page.Dock = DockStyle.Fill;
