@@ -31,7 +31,7 @@ namespace Syncfusion.CAB.WinForms
         {
             // The enabled state is copied once, when the invoker is added. Later status changes
             // are not pushed to these controls by this helper.
-            bool enabled = workItem.Commands[commandName].Status == CommandStatus.Enabled ? true : false;
+            bool enabled = workItem.Commands[commandName].Status == CommandStatus.Enabled;
             // An item that is both a Control and a ToolStripItem would be handled twice; each
             // check is independent.
             foreach (object item in items)

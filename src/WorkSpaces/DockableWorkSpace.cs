@@ -330,7 +330,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             {
                 if (windows.ContainsKey(name))
                 {
-                    parent = windows[name] as Control;
+                    parent = windows[name];
 
                 }
                 else parent = dockManager.HostControl;
@@ -365,16 +365,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// </summary>
         protected Control GetOrCreateWindow(Control smartPart)
         {
-            Control window = null;
-            if (window == null)
-            {
-                window = smartPart;
-            }
             if (!windows.ContainsKey(smartPart.Name))
                 windows.Add(smartPart.Name, smartPart);
             // To return the index of the Window
             this._SelectedIndex = GetIndexFromKey(smartPart.Name);
-            return window;
+            return smartPart;
         }
 
         private void WireUpWindow()

@@ -177,7 +177,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// </summary>
         private void SetSmartPartBehaviour(Control smartpart, DockingClientPanelSmartPartInfo smartPartInfo)
         {
-            this.CabSmartInfoDefault = (DockingClientPanelSmartPartInfo)WorkspaceHelper
+            this.CabSmartInfoDefault = WorkspaceHelper
                 .ApplyNonDefaultSmartPartInfo(this.CabSmartInfoDefault, smartPartInfo);
 
             if (m_bNeedApplySmartInfo)

@@ -143,7 +143,6 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private void PopulateGroupBarItem()
         {
             int index;
-            Control ctl;
 
             if (!populateGroupBarViews)
             {
@@ -155,15 +154,14 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 {
                     foreach (Control c in Controls)
                     {
-                        ctl = c;
                         for (index = 0; index < this.GroupBarItems.Count; ++index)
                         {
                             // The dictionary is keyed by the control, so each child registers
                             // once.
-                            if (GroupBarItems[index].Client == ctl && groupBarItems.ContainsKey(ctl) == false)
+                            if (GroupBarItems[index].Client == c && groupBarItems.ContainsKey(c) == false)
                             {
-                                groupBarItems.Add(ctl, this.GroupBarItems[index]);
-                                Show(ctl, CabSmartInfo);
+                                groupBarItems.Add(c, this.GroupBarItems[index]);
+                                Show(c, CabSmartInfo);
                             }
                         }
                     }
@@ -192,7 +190,6 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private GroupBarItem CreateGroupBarItem(Control smartpart)
         {
             Syncfusion.Windows.Forms.Tools.GroupBarItem gbItem = new GroupBarItem();
-            Control ctl = smartpart;
             // A control that is already a child of the workspace reuses its existing bar item and
             // is not added to the dictionary here.
             if (smartpart != null && this.Controls.Contains(smartpart))
@@ -321,12 +318,11 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         private void SetSmartPartBehaviour(Control smartpart, GroupBarSmartPartInfo groupBarSmartPartInfo)
         {
-            GroupBarItem gbItem = new GroupBarItem();
-            gbItem = FindGroupBarItem(smartpart);
+            GroupBarItem gbItem = FindGroupBarItem(smartpart);
             if (gbItem != null)
             {
                 //// Call apply nondefault to CabSmartInfoDefault
-                CabSmartInfoDefault = (GroupBarSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<GroupBarSmartPartInfo>(CabSmartInfoDefault, groupBarSmartPartInfo);
+                CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo<GroupBarSmartPartInfo>(CabSmartInfoDefault, groupBarSmartPartInfo);
 
                 // A persisted-state show takes the merged defaults, and any other show takes
                 // exactly the info that was passed in.

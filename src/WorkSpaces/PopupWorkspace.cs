@@ -297,7 +297,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		{
             // Non-default values of the new info override those already merged, so colours set by
             // earlier parts stay unless replaced.
-            CabSmartInfoDefault = (PopupSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo(CabSmartInfoDefault, smartPartInfo);
+            CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo(CabSmartInfoDefault, smartPartInfo);
             if (m_bNeedApplySmartInfo)
                 CabSmartInfo = CabSmartInfoDefault;
             else

@@ -164,7 +164,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             // The default is merged before it is chosen, so with m_bNeedApplySmartInfo set, values
             // from this info and all earlier ones apply together.
-            CabSmartInfoDefault = (SplashPanelSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<SplashPanelSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
+            CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo<SplashPanelSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
             if (m_bNeedApplySmartInfo)
                 CabSmartInfo = CabSmartInfoDefault;
             else

@@ -63,7 +63,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // Non-default values from each incoming info are merged into a running default. This
             // way settings given by earlier views carry over to later ones unless a newer info
             // overrides them.
-            CabSmartInfoDefault = (SplitContainerAdvSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<SplitContainerAdvSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
+            CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo<SplitContainerAdvSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
             // Only the persisted-state overload sets the flag. In that case the merged defaults are
             // applied. Otherwise the incoming info is applied exactly as given.
             if (m_bNeedApplySmartInfo)

@@ -480,7 +480,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private void SetTabProperties(TabPageAdv page, TabControlAdvSmartPartInfo smartPartInfo, Control smartPart)
         {
             // Check that I don't have any null value
-            this.CabSmartInfoDefault = (TabControlAdvSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo(this.CabSmartInfoDefault, smartPartInfo);
+            this.CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo(this.CabSmartInfoDefault, smartPartInfo);
 
             // Check if it should use when it was stored
             if (this.m_bNeedApplySmartInfo)

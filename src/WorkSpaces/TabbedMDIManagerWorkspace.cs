@@ -147,7 +147,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             // To apply the non default prop values
             // gets the default value 
             this.CabSmartInfoDefault =
-                (TabbedMDIManagerSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<TabbedMDIManagerSmartPartInfo>(
+                WorkspaceHelper.ApplyNonDefaultSmartPartInfo<TabbedMDIManagerSmartPartInfo>(
                     this.CabSmartInfoDefault,
                     info);
 

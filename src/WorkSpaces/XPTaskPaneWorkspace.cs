@@ -80,7 +80,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             // The running default absorbs every non-default value from each info passed in, so
             // later pages inherit settings that earlier calls set explicitly.
-            CabSmartInfoDefault = (XPTaskPaneSmartPartInfo)WorkspaceHelper.ApplyNonDefaultSmartPartInfo<XPTaskPaneSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
+            CabSmartInfoDefault = WorkspaceHelper.ApplyNonDefaultSmartPartInfo<XPTaskPaneSmartPartInfo>(CabSmartInfoDefault, smartPartInfo);
 
             // When showing from persisted state, the accumulated defaults are applied instead of
             // the info supplied for this page.
