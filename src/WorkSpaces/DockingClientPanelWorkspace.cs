@@ -30,10 +30,6 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         private bool m_bActivatingSmartPart = false;
         private bool m_bNeedApplySmartInfo = false;
         
-        #region Events
-        private EventHandler<WorkspaceEventArgs> smartPartActivated;
-        private EventHandler<WorkspaceCancelEventArgs> smartPartClosing;
-        #endregion //Events
         #region Default SmartPartInfo
 
         private DockingClientPanelSmartPartInfo CabSmartInfo = new DockingClientPanelSmartPartInfo();
@@ -417,59 +413,31 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         protected virtual void OnSmartPartActivated(WorkspaceEventArgs e)
         {
-            if (smartPartActivated != null)
+            if (SmartPartActivated != null)
             {
-                smartPartActivated(this, e);
+                SmartPartActivated(this, e);
             }
         }
 
         #region IWorkspace Members
 
 
-        public event EventHandler<WorkspaceEventArgs> SmartPartActivated
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-
-                smartPartActivated += value;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-
-                smartPartActivated -= value;
-            }
-        }
+        public event EventHandler<WorkspaceEventArgs> SmartPartActivated;
 
         #endregion
 
         protected virtual void OnSmartPartClosing(WorkspaceCancelEventArgs e)
         {
-            if (smartPartClosing != null)
+            if (SmartPartClosing != null)
             {
-                smartPartClosing(this, e);
+                SmartPartClosing(this, e);
             }
         }
 
         #region IWorkspace Members
 
 
-        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-
-                smartPartClosing += value;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-
-                smartPartClosing -= value;
-            }
-        }
+        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing;
 
         #endregion
 

@@ -17,7 +17,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
     [System.Drawing.ToolboxBitmap(typeof(GroupBarWorkspace), "ToolboxIcons.GroupBarWorkspace.bmp")]
     public class GroupBarWorkspace : Syncfusion.Windows.Forms.Tools.GroupBar, IComposableWorkspace<Control, GroupBarSmartPartInfo>, IWorkspace, ISyncWorkspaceExtender
     {
-        #region privatefeilds
+        #region private fields
 
         private System.Windows.Forms.Timer timeToPopulate;
         private System.ComponentModel.IContainer components = null;
@@ -34,11 +34,6 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         //// The default info is make from property
         GroupBarSmartPartInfo CabSmartInfoDefault = new GroupBarSmartPartInfo();
 
-        #endregion 
-
-        #region eventfeilds
-        private EventHandler<WorkspaceEventArgs> smartPartActivatedEvent;
-        private EventHandler<WorkspaceCancelEventArgs> smartPartClosingEvent;
         #endregion 
 
         //Constructor
@@ -479,17 +474,17 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         protected virtual void OnSmartPartActivated(WorkspaceEventArgs e)
         {
-            if (smartPartActivatedEvent != null)
+            if (SmartPartActivated != null)
             {
-                smartPartActivatedEvent(this, e);
+                SmartPartActivated(this, e);
             }
         }
 
         protected virtual void OnSmartPartClosing(WorkspaceCancelEventArgs e)
         {
-            if (smartPartClosingEvent != null)
+            if (SmartPartClosing != null)
             {
-                smartPartClosingEvent(this, e);
+                SmartPartClosing(this, e);
             }
         }
 
@@ -793,38 +788,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             m_bActivatingSmartPart = false;
         }
 
-        public event System.EventHandler<WorkspaceEventArgs> SmartPartActivated
-        {
-            // Subscriptions lock on the instance, so adding and removing handlers from several
-            // threads does not lose delegates.
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                this.smartPartActivatedEvent += value;
-            }
+        public event EventHandler<WorkspaceEventArgs> SmartPartActivated;
 
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-
-            remove
-            {
-                this.smartPartActivatedEvent -= value;
-            }
-        }
-
-        public event System.EventHandler<WorkspaceCancelEventArgs> SmartPartClosing
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                this.smartPartClosingEvent += value;
-            }
-
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                this.smartPartClosingEvent -= value;
-            }
-        }
+        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing;
 
         /// <summary>
         /// SmartParts

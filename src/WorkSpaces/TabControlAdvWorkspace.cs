@@ -344,9 +344,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="e">The value for e is WorkspaceEventArgs.Empty</param>
         protected virtual void OnSmartPartActivated(WorkspaceEventArgs e)
         {
-            if (this.smartPartActivated != null)
+            if (this.SmartPartActivated != null)
             {
-                this.smartPartActivated(this, e);
+                this.SmartPartActivated(this, e);
             }
         }
 
@@ -370,9 +370,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="e">The value for e is WorkspaceCancelEventArgs</param>
         protected virtual void OnSmartPartClosing(WorkspaceCancelEventArgs e)
         {
-            if (this.smartPartClosing != null)
+            if (this.SmartPartClosing != null)
             {
-                this.smartPartClosing(this, e);
+                this.SmartPartClosing(this, e);
             }
         }
 
@@ -917,26 +917,12 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <summary>
         /// Occurs when a smart part presentation is activated.
         /// </summary>
-        public event EventHandler<WorkspaceEventArgs> SmartPartActivated
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { this.smartPartActivated += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { this.smartPartActivated -= value; }
-        }
-        private EventHandler<WorkspaceEventArgs> smartPartActivated;
+        public event EventHandler<WorkspaceEventArgs> SmartPartActivated;
 
         /// <summary>
         /// Occurs when a smart part presentation is closing.
         /// </summary>
-        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { this.smartPartClosing += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { this.smartPartClosing -= value; }
-        }
-        private EventHandler<WorkspaceCancelEventArgs> smartPartClosing;
+        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing;
         #endregion
 
         #region IComposer<Control> Members

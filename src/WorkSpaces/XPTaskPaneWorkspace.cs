@@ -385,21 +385,17 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         #region Raise Events
 
-        private EventHandler<WorkspaceEventArgs> SmartPartActivatedEvent;
-
         /// <summary>
         /// Raises the <see cref="SmartPartActivated"/> event.
         /// </summary>
         /// <param name="e">An <see cref="WorkspaceEventArgs"/> object that contains the event data.</param>
         protected virtual void OnSmartPartActivated(WorkspaceEventArgs e)
         {
-            if (SmartPartActivatedEvent != null)
+            if (SmartPartActivated != null)
             {
-                SmartPartActivatedEvent(this, e);
+                SmartPartActivated(this, e);
             }
         }
-
-        private EventHandler<WorkspaceCancelEventArgs> SmartPartClosingEvent;
 
         /// <summary>
         /// Raises the <see cref="SmartPartClosing"/> event.
@@ -407,7 +403,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <param name="e">An <see cref="WorkspaceCancelEventArgs"/> object that contains the event data.</param>
         protected virtual void OnSmartPartClosing(WorkspaceCancelEventArgs e)
         {
-            if (SmartPartClosingEvent != null) SmartPartClosingEvent(this, e);
+            if (SmartPartClosing != null) SmartPartClosing(this, e);
         }
 
         /// <summary>
@@ -655,37 +651,13 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// <summary>
         /// Occurs after an SmartPart is activated on the Workspace.
         /// </summary>
-        public event EventHandler<WorkspaceEventArgs> SmartPartActivated
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                SmartPartActivatedEvent += value;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                SmartPartActivatedEvent -= value;
-            }
-        }
+        public event EventHandler<WorkspaceEventArgs> SmartPartActivated;
 
         /// <summary>
         /// Occurs when an SmartPart is about to be closed
         /// and provides a chance for the workspace host to prevent it.
         /// </summary>
-        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add
-            {
-                SmartPartClosingEvent += value;
-            }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove
-            {
-                SmartPartClosingEvent -= value;
-            }
-        }
+        public event EventHandler<WorkspaceCancelEventArgs> SmartPartClosing;
 
         /// <summary>
         /// Gets the <see cref="Control"/>
