@@ -535,7 +535,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		}
 
 		//Shows a control in the GroupBar Workspace.
-		void Microsoft.Practices.CompositeUI.SmartParts.IComposableWorkspace<System.Windows.Forms.Control,Syncfusion.CAB.WinForms.SmartPartInfos.GroupBarSmartPartInfo>.OnShow(System.Windows.Forms.Control smartPart,	Syncfusion.CAB.WinForms.SmartPartInfos.GroupBarSmartPartInfo groupBarSmartPartInfo)
+		void IComposableWorkspace<Control, GroupBarSmartPartInfo>.OnShow(Control smartPart, GroupBarSmartPartInfo groupBarSmartPartInfo)
 		{
 			this.GroupBarItemSelected -= new EventHandler(GroupBarWorkspace_GroupBarItemSelected);							
 			// Designer-added children are registered first, so CreateGroupBarItem finds their
@@ -634,7 +634,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		/// Raise SmartPartActivated
 		/// </summary>
 		/// <param name="e"></param>
-		void	Microsoft.Practices.CompositeUI.SmartParts.IComposableWorkspace<System.Windows.Forms.Control,Syncfusion.CAB.WinForms.SmartPartInfos.GroupBarSmartPartInfo>.RaiseSmartPartActivated(WorkspaceEventArgs e)
+		void IComposableWorkspace<Control, GroupBarSmartPartInfo>.RaiseSmartPartActivated(WorkspaceEventArgs e)
 		{
 			OnSmartPartActivated(e);
 		}
@@ -643,7 +643,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		/// Raise SmartPartClosing
 		/// </summary>
 		/// <param name="e"></param>
-		void Microsoft.Practices.CompositeUI.SmartParts.IComposableWorkspace<System.Windows.Forms.Control,Syncfusion.CAB.WinForms.SmartPartInfos.GroupBarSmartPartInfo>.RaiseSmartPartClosing(WorkspaceCancelEventArgs e)
+		void IComposableWorkspace<Control, GroupBarSmartPartInfo>.RaiseSmartPartClosing(WorkspaceCancelEventArgs e)
 		{
 			OnSmartPartClosing(e);		
 		}
@@ -653,7 +653,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 		/// </summary>
 		/// <param name="source"></param>
 		/// <returns></returns>
-        GroupBarSmartPartInfo Microsoft.Practices.CompositeUI.SmartParts.IComposableWorkspace<Control, GroupBarSmartPartInfo>.ConvertFrom(ISmartPartInfo source)
+        GroupBarSmartPartInfo IComposableWorkspace<Control, GroupBarSmartPartInfo>.ConvertFrom(ISmartPartInfo source)
 		{
             return SmartPartInfo.ConvertTo<GroupBarSmartPartInfo>(source);
 		}
