@@ -71,10 +71,8 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
             if (!string.IsNullOrEmpty(ShortCutKey))
                 parentBarItem.Shortcut = (System.Windows.Forms.Shortcut)Enum.Parse(typeof(System.Windows.Forms.Shortcut), ShortCutKey);
 
-            // A bool never formats to an empty string, so Checked is always applied; an absent
-            // attribute gives false.
-            if (Checked.ToString() != "")
-                parentBarItem.Checked = Checked;
+            // An absent Checked attribute gives false.
+            parentBarItem.Checked = Checked;
 
             if (!string.IsNullOrEmpty(ImageName))
             {
@@ -95,8 +93,7 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
                 }
             }
 
-            if (Enabled.ToString() != "")
-                parentBarItem.Enabled = Enabled;
+            parentBarItem.Enabled = Enabled;
 
             return parentBarItem;
         }
@@ -108,8 +105,7 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
             if (!string.IsNullOrEmpty(ShortCutKey))
                 barItem.Shortcut = (System.Windows.Forms.Shortcut)Enum.Parse(typeof(System.Windows.Forms.Shortcut), ShortCutKey);
 
-            if (Checked.ToString() != "")
-                barItem.Checked = Checked;
+            barItem.Checked = Checked;
 
             if (!string.IsNullOrEmpty(ImageName))
             {
@@ -121,8 +117,7 @@ namespace Syncfusion.CAB.WinForms.MenuConfig
             if (!string.IsNullOrEmpty(PaintStyle))
                 barItem.PaintStyle = GetPaintStyle(PaintStyle);
 
-            if (Enabled.ToString() != "")
-                barItem.Enabled = Enabled;
+            barItem.Enabled = Enabled;
 
             return barItem;
         }
