@@ -81,7 +81,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             if (this.Controls.Count > 0)
             {
                 nextIndex = GetNextVisibleControl(Controls.IndexOf(smartPart), true);
-                if (nextIndex != (-1) && nextIndex != Controls.IndexOf(smartPart))
+                if (nextIndex != -1 && nextIndex != Controls.IndexOf(smartPart))
                 {
                     this.composer.Activate(this.Controls[nextIndex]);
                 }
@@ -101,7 +101,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             int nextIndex = -1;
             int count = 0;
 
-            if (index == (-1) && this.Controls.Count > 0 && this.Controls[0].Visible)
+            if (index == -1 && this.Controls.Count > 0 && this.Controls[0].Visible)
                 return 0;
 
             if (up)
@@ -361,14 +361,14 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             ISmartPartInfo info = null;
             ISmartPartInfoProvider provider = smartPart as ISmartPartInfoProvider;
 
-            if ((m_WorkItem != null))
+            if (m_WorkItem != null)
             {
                 info = m_WorkItem.GetSmartPartInfo<DockingClientPanelSmartPartInfo>(smartPart);
                 if ((info == null) && (provider != null))
                 {
                     info = provider.GetSmartPartInfo(typeof(DockingClientPanelSmartPartInfo));
                 }
-                if ((info == null))
+                if (info == null)
                 {
                     info = m_WorkItem.GetSmartPartInfo<SmartPartInfo>(smartPart);
                 }
