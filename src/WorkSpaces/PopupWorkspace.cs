@@ -208,7 +208,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             if (this.GetRegisteredSmartPartInfo(smartPart)!=null)
                 _composer.Show(smartPart);
             else
-                (this as IWorkspace).Show(smartPart, CabSmartInfo);
+                Show(smartPart, CabSmartInfo);
         }
 
         private ISmartPartInfo GetRegisteredSmartPartInfo(object smartPart)
@@ -281,7 +281,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             if (usePersistState)
             {
                 m_bNeedApplySmartInfo = true;
-                (this as IWorkspace).Show(smartPart, smartPartInfo);
+                Show(smartPart, smartPartInfo);
                 m_bNeedApplySmartInfo = false;
             }
             else
@@ -289,7 +289,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                 // Info of another type is converted so its common values still reach the popup.
                 if (typeof(PopupSmartPartInfo).IsAssignableFrom(smartPartInfo.GetType()) == false)
                     smartPartInfo = SmartPartInfo.ConvertTo<PopupSmartPartInfo>(smartPartInfo);
-                (this as IWorkspace).Show(smartPart, smartPartInfo);
+                Show(smartPart, smartPartInfo);
             }
         }
 
