@@ -157,7 +157,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             {
                 foreach (Control c in this.Controls)
                 {
-                    if (!parts.ContainsValue(c))
+                    if (!parts.ContainsKey(c))
                     {
                         this.Show(c, CabSmartInfo);
                     }
@@ -202,7 +202,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         protected virtual void OnApplySmartPartInfo(Control smartPart, DockingClientPanelSmartPartInfo smartPartInfo)
         {
             PopulateControls();
-            if (this.parts.ContainsValue(smartPart))
+            if (this.parts.ContainsKey(smartPart))
             {
 
                 SetSmartPartBehaviour(smartPart, smartPartInfo);
@@ -236,7 +236,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         /// </summary>
         protected virtual void OnShow(Control smartPart, DockingClientPanelSmartPartInfo smartPartInfo)
         {
-            if (!this.parts.ContainsValue(smartPart))
+            if (!this.parts.ContainsKey(smartPart))
             {
                 this.parts.Add(smartPart, smartPart);
                 smartPart.Dock = DockStyle.Fill;

@@ -99,7 +99,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             PopulateControls();
 
             //Set Behaviours only if popup page associted with the container.
-            if (this.parts.ContainsValue(smartPart))
+            if (this.parts.ContainsKey(smartPart))
             {
                 this.SetSmartPartBehaviour(smartPart, smartPartInfo);
             }
@@ -107,7 +107,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
         void IComposableWorkspace<Control, PopupSmartPartInfo>.OnClose(Control smartPart)
         {
-            if (smartPart != null && this.parts.ContainsValue(smartPart))
+            if (smartPart != null && this.parts.ContainsKey(smartPart))
             {
                 this.parts.Remove(smartPart);
                 Controls.Remove(smartPart);
@@ -141,7 +141,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         void IComposableWorkspace<Control, PopupSmartPartInfo>.OnShow(Control smartPart, PopupSmartPartInfo smartPartInfo)
         {
             // A repeat Show of a known part only reapplies its info and activates it again.
-            if (!this.parts.ContainsValue(smartPart))
+            if (!this.parts.ContainsKey(smartPart))
             {
                 this.parts.Add(smartPart, smartPart);
                 Controls.Add(smartPart);
@@ -331,7 +331,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
             {
                 foreach (Control spControl in this.Controls)
                 {
-                    if (!this.parts.ContainsValue(spControl))
+                    if (!this.parts.ContainsKey(spControl))
                     {
                         // Show on a control already in Controls reaches OnShow, which adds it to
                         // parts without adding it again.
@@ -343,7 +343,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
 
 		private void ThrowIfNotInContainer(Control spcontrol)
 		{
-			if (!this.parts.ContainsValue(spcontrol))
+			if (!this.parts.ContainsKey(spcontrol))
 				throw new ArgumentException("SmartPart does not exist in the container, make sure it has been shown before closing/hiding it");
 		}
 
