@@ -359,8 +359,9 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
         {
             if (this.callComposerActivateOnIndexChange)
             {
-                this.composer.SetActiveSmartPart(this.GetControlFromSelectedPage());
-                this.OnSmartPartActivated(new WorkspaceEventArgs(this.GetControlFromSelectedPage()));
+                Control smartPart = this.GetControlFromSelectedPage();
+                this.composer.SetActiveSmartPart(smartPart);
+                this.OnSmartPartActivated(new WorkspaceEventArgs(smartPart));
             }
         }
 
