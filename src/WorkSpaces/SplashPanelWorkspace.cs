@@ -407,9 +407,7 @@ namespace Syncfusion.CAB.WinForms.WorkSpaces
                     Control key = keys.Current as Control;
                     SplashPanel panel = controls[key];
                     panel.SplashDisplayed -= this.SplashDisplayed;
-                    // Assumes every panel still holds its smart part at index 0, as SetSplashPanel
-                    // added it.
-                    panel.Controls[0].Disposed -= this.ControlDisposed;
+                    key.Disposed -= this.ControlDisposed;
                     panel.Dispose();
                 }
                 // The dictionary is cleared after the loop, because clearing it during enumeration
